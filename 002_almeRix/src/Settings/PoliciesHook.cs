@@ -1,0 +1,9 @@
+namespace almeRix.Settings
+{
+    /// <summary>
+    /// Bridge between policy and settings classes
+    /// </summary>
+    class PoliciesHook
+    {
+    }
+}
