@@ -385,6 +385,17 @@ namespace almeRix
         }
 
         /// <summary>
+        /// The same settings under the name the Twitter options and controls use
+        /// </summary>
+        internal static AppSettings Preferences
+        {
+            get
+            {
+                return App.appSettings;
+            }
+        }
+
+        /// <summary>
         /// Getter for ProfileSettings
         /// </summary>
         internal static ProfileSettings ProfileSettings
@@ -516,7 +527,7 @@ namespace almeRix
         internal static string LibraryPath()
         {
             Assembly a = Assembly.GetExecutingAssembly();
-            return a.Location.Substring(0, a.Location.LastIndexOf(@"\")) + @"\";
+            return Path.GetDirectoryName(a.Location) + Path.DirectorySeparatorChar;
         }
 
         /// <summary>

@@ -16,7 +16,6 @@ using mso=Microsoft.Office.Core;
 using Exception = System.Exception;
 
 using almeRix.Util;
-using almeRix.UserInterface;
 using almeRix.Feeds.Subscriptions;
 
 namespace almeRix
@@ -663,13 +662,13 @@ namespace almeRix
 
 				// Each loop releases the RCW until its count reaches zero, so Outlook is not kept
 				// alive by this add-in. The objects are unusable after this point.
-				while (Marshal.ReleaseComObject(outlook) > 0) { }
+				while (Marshal.IsComObject(outlook) && Marshal.ReleaseComObject(outlook) > 0) { }
 				outlook = null;
 
-				while (Marshal.ReleaseComObject(explorers) > 0) { }
+				while (Marshal.IsComObject(explorers) && Marshal.ReleaseComObject(explorers) > 0) { }
 				explorers = null;
 
-				while (Marshal.ReleaseComObject(instance) > 0) { }
+				while (Marshal.IsComObject(instance) && Marshal.ReleaseComObject(instance) > 0) { }
 				instance = null;
 			}
 			catch (Exception exc)

@@ -32,7 +32,7 @@ namespace almeRix
 		/// <summary>
 		/// Wrapped outlook explorers collection.
 		/// </summary>
-		private static Microsoft.Office.Interop.Outlook.ExplorersClass explorers;
+		private static Microsoft.Office.Interop.Outlook.Explorers explorers;
 
 		/// <summary>
 		/// Called before each item added to this collection.

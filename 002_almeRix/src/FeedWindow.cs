@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using almeRix.Extensibility;
 using almeRix.Util;
 
 
@@ -15,7 +14,7 @@ namespace almeRix
 	internal class FeedWindow
 	{
         #region Class-level Variables
-		private string feedKey;
+		private string feedTitle;
         internal almeRix.UI.MainUI fsDialog = null;
         #endregion //Class-level Variables
         #region Constructors
@@ -23,10 +22,10 @@ namespace almeRix
 		/// The new dialog is handed back through the ref parameter so the caller can reach it (for
 		/// example to close it) from another thread while Start blocks in ShowDialog.
 		/// </summary>
-		public FeedWindow(string FeedKey,ref almeRix.UI.MainUI fs)
+		public FeedWindow(string FeedTitle,ref almeRix.UI.MainUI fs)
 		{
-			this.feedKey = FeedKey;
-            this.fsDialog = new almeRix.UI.MainUI(null, null, this.feedKey);
+			this.feedTitle = FeedTitle;
+            this.fsDialog = new almeRix.UI.MainUI(null, this.feedTitle, null);
             fs = this.fsDialog;
         }
         #endregion //Constructors

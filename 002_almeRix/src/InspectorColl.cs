@@ -21,7 +21,7 @@ namespace almeRix
 		/// <summary>
 		/// Wrapped outlook inspectors collection.
 		/// </summary>
-		private static Microsoft.Office.Interop.Outlook.InspectorsClass inspectors;
+		private static Microsoft.Office.Interop.Outlook.Inspectors inspectors;
 
 		/// <summary>
 		/// Called before each item added to this collection.
@@ -119,5 +119,62 @@ namespace almeRix
 			// having been set somewhere else first.
 			return inspectors[id]; 
 		} 
+
+		/// <summary>
+		/// Last id given to a wrapped inspector.
+		/// </summary>
+		private int lastID = 0;
+
+		/// <summary>
+		/// Wraps each open inspector, and each inspector Outlook opens later.
+		/// </summary>
+		/// <param name="app">Outlook application.</param>
+		internal InspectorColl(Microsoft.Office.Interop.Outlook.Application app)
+		{
+			inspectors = app.Inspectors;
+			inspectors.NewInspector += new InspectorsEvents_NewInspectorEventHandler(OnNewInspector);
+
+			foreach (Inspector insp in inspectors)
+			{
+				OnNewInspector(insp);
+			}
+		}
+
+		/// <summary>
+		/// The wrapper goes into InnerList, so OnInsert, which takes only inspectors, is not asked.
+		/// </summary>
+		private void OnNewInspector(Inspector insp)
+		{
+			lastID++;
+			InspectorWrap inw = new InspectorWrap(insp, lastID.ToString());
+			inw.WrappedInspectorClosed += new InspectorWrapCloseHandler(OnWrappedInspectorClosed);
+			((InspectorEvents_10_Event)insp).Close += new InspectorEvents_10_CloseEventHandler(inw.OnInspectorClose);
+			InnerList.Add(inw);
+		}
+
+		/// <summary>
+		/// Removes the closed inspector's wrapper; removing the last one fires AllInspectorsClosed.
+		/// </summary>
+		private void OnWrappedInspectorClosed(object sender, string inspectorID)
+		{
+			for (int i = 0; i < InnerList.Count; i++)
+			{
+				if (((InspectorWrap)InnerList[i]).ID == inspectorID)
+				{
+					RemoveAt(i);
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stops wrapping new inspectors and lets the wrapped ones go, without firing AllInspectorsClosed.
+		/// </summary>
+		internal void Cleanup()
+		{
+			inspectors.NewInspector -= new InspectorsEvents_NewInspectorEventHandler(OnNewInspector);
+			InnerList.Clear();
+			inspectors = null;
+		}
 	}
 }

@@ -85,7 +85,7 @@ namespace almeRix
 			finally
 			{   
                 // release inspector reference
-				while (Marshal.ReleaseComObject((Object)inspector) > 0);
+				while (Marshal.IsComObject(inspector) && Marshal.ReleaseComObject((Object)inspector) > 0);
 				// The reference is cleared only after the runtime callable wrapper's count has
 				// reached zero, so the object cannot be used again through this wrapper.
 				inspector = null;

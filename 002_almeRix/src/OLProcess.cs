@@ -5,7 +5,6 @@ using System.Text;
 using System.Web;
 using System.Threading;
 using System.Windows.Forms;
-using BlogClient.Providers;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Outlook;
 using Outlook=Microsoft.Office.Interop.Outlook ;
@@ -71,10 +70,10 @@ namespace almeRix
 		{
 			try
 			{
-				// ActiveExplorer is read through late binding. Any failure, for example after
+				// ActiveExplorer is called through late binding. Any failure, for example after
 				// Outlook has closed its windows, yields null instead of an exception.
 				object o = OLProcess.outlook.GetType().InvokeMember("ActiveExplorer", 
-					System.Reflection.BindingFlags.GetProperty, 
+					System.Reflection.BindingFlags.InvokeMethod, 
 					null, 
 					OLProcess.outlook, 
 					null);
@@ -388,7 +387,7 @@ namespace almeRix
 				*/
 				try
 				{
-					while (Marshal.ReleaseComObject(OLProcess.workFolder) > 0);
+					while (Marshal.IsComObject(OLProcess.workFolder) && Marshal.ReleaseComObject(OLProcess.workFolder) > 0);
 					OLProcess.workFolder=null;
 				}
 				catch (Exception ex)
@@ -398,7 +397,7 @@ namespace almeRix
 
 				try
 				{
-					while (Marshal.ReleaseComObject(OLProcess.olNamespace) > 0);
+					while (Marshal.IsComObject(OLProcess.olNamespace) && Marshal.ReleaseComObject(OLProcess.olNamespace) > 0);
 					OLProcess.olNamespace=null;
 				}
 				catch (Exception ex)
@@ -408,7 +407,7 @@ namespace almeRix
 
 				try
 				{
-					while (Marshal.ReleaseComObject(OLProcess.outlook) > 0);
+					while (Marshal.IsComObject(OLProcess.outlook) && Marshal.ReleaseComObject(OLProcess.outlook) > 0);
 					OLProcess.outlook=null;
 				}
 				catch (Exception ex)
@@ -1743,7 +1742,7 @@ namespace almeRix
 				lock (this.padlock)
 				{
 					// First test if our feed window thread is running and the feed window is not disposed. If so, bring it to focus.
-					if ((this.FeedSettingsThread != null) && (this.FeedSettingsThread.IsAlive) && !this.feedSettings.IsDisposed)
+					if ((this.FeedSettingsThread != null) && (this.FeedSettingsThread.IsAlive) && (this.feedSettings != null) && !this.feedSettings.IsDisposed)
 					{
 						// Feed window thread is alive. Check if feedSettings != null.
 						if (this.feedSettings != null)
@@ -1755,7 +1754,7 @@ namespace almeRix
 								if (!this.feedSettings.Visible)
 									this.feedSettings.Show();
 								this.feedSettings.BringToFront();
-								this.feedSettings.SelectFeed(feedTitle, null, null);
+								this.feedSettings.SelectFeed(null, feedTitle, null);
 							}
 							catch (ThreadAbortException)
 							{

@@ -185,8 +185,8 @@ namespace almeRix
 		{  
 			try
 			{
-				// Keeps the trailing backslash, e.g. C:\p\a.dll gives C:\p\.
-				string pluginFolder = assy.Location.Substring(0, assy.Location.LastIndexOf("\\"))+"\\";
+				// Keeps the trailing separator, e.g. C:\p\a.dll gives C:\p\.
+				string pluginFolder = Path.GetDirectoryName(assy.Location)+Path.DirectorySeparatorChar;
 				foreach (Type classType in assy.GetTypes())
 				{
 					foreach (Type intfType in classType.GetInterfaces())

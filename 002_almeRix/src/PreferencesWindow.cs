@@ -3,7 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using almeRix.Settings;
 using almeRix.UI.Options;
-using almeRix.UI.Options.General;
 using almeRix.Util;
 
 namespace almeRix

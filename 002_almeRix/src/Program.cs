@@ -46,6 +46,10 @@ namespace almeRix
             + @"\" + AppDataFolder + @"\profiles.xml";
         private static string databaseSettingsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
             + @"\" + AppDataFolder + @"\databases.xml";
+        internal static string ErrorReportsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
+            + @"\" + AppDataFolder + @"\errorreports.xml";
+        internal static string ErrorReportsBackupPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData)
+            + @"\" + AppDataFolder + @"\~errorreports.xml";
         internal static int MajorVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.Major;
         internal static OLProcess OutlookProcess;
         internal static iVnActivityState ActivityState;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using almeRix.Settings;
-using almeRix.Extensibility;
 using almeRix.Util;
 using Exception = System.Exception;
 

@@ -6,9 +6,7 @@ using System.Threading;
 using System.Security.Cryptography;
 
 using almeRix.Util;
-using almeRix.Feeds.Rss;
 using almeRix.Feeds.Subscriptions;
-using almeRix.Forms;
 
 namespace almeRix.Engine
 {

@@ -1565,7 +1565,8 @@ namespace almeRix.Engine
 							if(App.StopProcessingFeeds) return false;
 							NewsItem news = new NewsItem();
 							news.Title = getNodeText(item,"__defns:title", nsmgr);
-							XmlNode link = item.SelectSingleNode("__defns:link[@rel='alternate']", nsmgr);
+							// In Atom 1.0 a link without rel is the alternate link.
+							XmlNode link = item.SelectSingleNode("__defns:link[@rel='alternate' or not(@rel)]", nsmgr);
 							if(link != null)
 							{
 								news.Link = decodeURL(getAttributeValue(link, "href"));

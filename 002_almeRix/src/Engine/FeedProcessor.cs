@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.Threading;
 
 using almeRix.Util;
-using almeRix.Feeds.Rss;
 using almeRix.Feeds.Subscriptions;
 
 namespace almeRix.Engine
@@ -475,9 +474,6 @@ namespace almeRix.Engine
 				{
                     lock (syncedFeeds.SyncRoot)
                     {
-                        // The loop runs over the count of the copy, but the index is used on the
-                        // live Feeds list. If the two lists differ, the resulting exception is
-                        // swallowed for that index.
                         for (int i = 0; i < localFeeds.Count; i++)
                         {
                             try
@@ -489,7 +485,7 @@ namespace almeRix.Engine
                                     return;
                                 }
 
-                                Feed f = (Feed)App.MySubscriptions.Feeds[i];
+                                Feed f = (Feed)localFeeds[i];
 
                                 if (f.LinkInactive == true)
                                 {

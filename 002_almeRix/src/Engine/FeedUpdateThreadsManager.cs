@@ -543,7 +543,7 @@ namespace almeRix.Engine
                                     return;
                                 }
 
-                                Feed feed = (Feed)App.MySubscriptions.Feeds[i];
+                                Feed feed = (Feed)copiedList[i];
 
                                 // Unlike the scheduled fill, schedule time and invalid links are
                                 // ignored here. Only inactive links are skipped.

@@ -11,7 +11,6 @@ using System.IO;
 using System.Runtime.CompilerServices;
 
 using almeRix.Util;
-using almeRix.DataProvider;
 using almeRix.Feeds;
 using almeRix.Feeds.Subscriptions;
 
@@ -43,6 +42,13 @@ namespace almeRix.Engine
         internal FeedWorker(FeedsQueueSMART q)
         {
             queue = q;
+        }
+
+        /// <summary>
+        /// isManual marks a worker for a refresh the user asked for; it works the same way.
+        /// </summary>
+        internal FeedWorker(FeedsQueueSMART q, bool isManual) : this(q)
+        {
         }
 
 
@@ -159,7 +165,10 @@ namespace almeRix.Engine
                                             // Another thread could already be working on this feed
                                             // so we skip it and continue finding another one!
 											if (smartFeed.Busy || smartFeed.LinkInactive)
+                                            {
+                                                smartFeed = null;
                                                 continue;
+                                            }
 
                                             // The Busy flag is set while the queue lock is held,
                                             // so no two workers can claim the same feed. Every

@@ -7,7 +7,6 @@ using System.Collections;
 using almeRix.Util;
 using almeRix.Feeds;
 using almeRix.Feeds.Subscriptions;
-using almeRix.DataProvider;
 
 namespace almeRix.Engine
 {

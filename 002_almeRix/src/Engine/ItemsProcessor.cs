@@ -174,6 +174,8 @@ namespace almeRix.Engine{
 			if(App.Settings.DisplayBalloon && !App.Quitting && !almeRix.UI.Balloon.Available)
 				almeRix.UI.Balloon.Instance.UpdateColors();
 			
+			//Fix Content
+			contents = makeContents3(news, ref itemrealencoding);
 				
 			if(App.Settings.Updating.OnlyDisplayDescription && !news.DownloadHTML){
 				news.Encoding = f.Encoding;
@@ -231,9 +233,6 @@ namespace almeRix.Engine{
 					string entryid = null;
 
 					try{
-						//Fix Content
-						contents = makeContents3(news, ref itemrealencoding);
-
 						//OL is not thread-safe, so we lock while manipulating the item
 						lock(padLock){
 							pi = (Outlook.PostItem)feedFolder.Items.Add(Outlook.OlItemType.olPostItem);
@@ -250,7 +249,7 @@ namespace almeRix.Engine{
 							entryid = pi.EntryID;
 
 							//Get PostItem
-							while(Marshal.ReleaseComObject(pi) > 0){}
+							while(Marshal.IsComObject(pi) && Marshal.ReleaseComObject(pi) > 0){}
 							Outlook.PostItem pis = App.OutlookProcess.GetPostItemByID(entryid, feedFolder.StoreID);
 							
 							//Properties
@@ -330,6 +329,7 @@ namespace almeRix.Engine{
 								}
 							}
 
+							news.FolderStoreID = feedFolder.StoreID;
 							almeRix.UI.Balloon.Instance.AddItem(news, entryid);
 						}	
 					}catch(Exception e){
@@ -349,7 +349,7 @@ namespace almeRix.Engine{
 					return;
 				}
 			}finally{
-				while(!App.Quitting && !App.StopProcessingFeeds && (Marshal.ReleaseComObject(pi) > 0)){}
+				while(pi != null && Marshal.IsComObject(pi) && !App.Quitting && !App.StopProcessingFeeds && (Marshal.ReleaseComObject(pi) > 0)){}
 			}
 		}
 		
@@ -721,7 +721,8 @@ namespace almeRix.Engine{
 			}catch(Exception e){
 				SimpleLogger.Log("Could not fix postitem: " + e.Message, e.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
 			}finally{
-				mu.Cleanup();
+				if(mu != null)
+					mu.Cleanup();
 				mu = null;
 
 				Utility.ReleaseComObject(pi);

@@ -74,7 +74,7 @@ namespace almeRix.Engine
         static bool addFeedItem(Stack newItems, NewsItem itm, ItemHistory oldItems,
             Feed f)
         {
-            if (!oldItems.Contains(itm, f.CheckTitle, f.CheckDescriptionChanged,
+            if (oldItems.Contains(itm, f.CheckTitle, f.CheckDescriptionChanged,
                 f.CheckGuid, f.CompareStrict))
             {
                 return false;
@@ -266,7 +266,7 @@ namespace almeRix.Engine
                     f.LastError = App.GetResourceExceptionString("LastErrorEmptyItems");
                     f.InvalidXML = true;
                     f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusRSSError");
-                    f.FeedIcon = (int)IconStates.Error;
+                    f.FeedIcon = (int)almeRix.UI.FeedIcons.Error;
                     return;
                 }
 

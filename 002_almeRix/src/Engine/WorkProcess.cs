@@ -23,6 +23,10 @@ namespace almeRix.Engine
 			this.parent = Parent;
 		}
 
+		internal WorkProcess() : this(App.OutlookProcess)
+		{
+		}
+
 		internal void RunFeedProcessMonitor()
 		{
 			// Runs on its own thread, so the culture and background flag must be set here; as a

@@ -14,6 +14,9 @@ namespace almeRix.Net
         internal string LocationFor3xx;
         internal ivnHTTPContentRequestAdvice Advice;
         internal string ErrorMessage;
+        internal string StatusDescription;
+        internal string Expires;
+        internal string Location;
 
 
     }

@@ -640,7 +640,7 @@ namespace almeRix.Net
                     case HttpStatusCode.PartialContent:
                         SimpleLogger.Log("Unexpected HTTP result code: 206 on URL " + theFullUrl + " Will treat as OK.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                         goto case HttpStatusCode.OK;
-                    case HttpStatusCode.Multiple:
+                    case HttpStatusCode.MultipleChoices:
                         SimpleLogger.Log("Unexpected HTTP result code: 300 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                         // will we ever support multiple redirects as users?
@@ -659,7 +659,7 @@ namespace almeRix.Net
                                 SimpleLogger.Log("HTTPResult " + Convert.ToInt32(res.StatusCode).ToString() + " on URL " + theFullUrl + " Will set schedule and retry a few times.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
                                 f.LastError = string.Format(App.GetResourceExceptionString("LastError300Retry"), Environment.NewLine, f.Schedule.ScheduleLimitCounter.ToString());
                             }
-                            f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Multiple;
+                            f.LastHTTPStatusCodeInt = (int)HttpStatusCode.MultipleChoices;
                             return res;
                         }
                         // A 300 with a Location is followed like a temporary redirect.
@@ -1535,7 +1535,7 @@ namespace almeRix.Net
                         case HttpStatusCode.PartialContent:
                             SimpleLogger.Log("Unexpected HTTP result code: 206 on URL " + theFullUrl + " Will treat as OK.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                             goto case HttpStatusCode.OK;
-                        case HttpStatusCode.Multiple:
+                        case HttpStatusCode.MultipleChoices:
                             SimpleLogger.Log("Unexpected HTTP result code: 300 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                             // will we ever support multiple redirects as users?
@@ -1554,7 +1554,7 @@ namespace almeRix.Net
                                     SimpleLogger.Log("HTTPResult " + Convert.ToInt32(res.StatusCode).ToString() + " on URL " + theFullUrl + " Will set schedule and retry a few times.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
                                     f.LastError = string.Format(App.GetResourceExceptionString("LastError300Retry"), Environment.NewLine, f.Schedule.ScheduleLimitCounter.ToString());
                                 }
-                                f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Multiple;
+                                f.LastHTTPStatusCodeInt = (int)HttpStatusCode.MultipleChoices;
                                 return null;
                             }
                             f.Temp3xxLocation = s2;
@@ -2091,7 +2091,7 @@ namespace almeRix.Net
                 {
                     // set schedule
                     f.Schedule.ScheduleLimitCounter = i.ToString();
-                    f.Schedule.ScheduleIntervalSeconds = retryInterval.Seconds;
+                    f.Schedule.ScheduleIntervalSeconds = (int)retryInterval.TotalSeconds;
                     // first time so use long retryinterval
                     if (i == retryLimit)
                     {

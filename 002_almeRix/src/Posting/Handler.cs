@@ -6,7 +6,6 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 using System.Reflection;
 using almeRix.Settings;
-using almeRix.Extensibility;
 using almeRix.Util;
 using almeRix.Posting;
 using Exception = System.Exception;
@@ -181,7 +180,7 @@ namespace almeRix.Posting
                     String s = Ctrl.Tag.Substring(0, Ctrl.Tag.IndexOf("@@"));
                     if (b.Title == s.Replace("Publish ", ""))
                     {
-                        PostItemClass pic = this.CreateBlogPostItem(b);
+                        PostItem pic = this.CreateBlogPostItem(b);
                         pic.Display(false);
                         Utility.ReleaseComObjects(pic);
                     }
@@ -339,15 +338,15 @@ namespace almeRix.Posting
         /// Creates a new post in the blog's folder marked Published = false, with HTML or plain
         /// body following KeepHTML; returns null on failure.
         /// </summary>
-        private PostItemClass CreateBlogPostItem(Settings.Blog blog)
+        private PostItem CreateBlogPostItem(Settings.Blog blog)
         {
             MAPIFolder folder = null;
-            PostItemClass pic = null;
+            PostItem pic = null;
             object missing = Missing.Value;
             try
             {
                 folder = App.OutlookProcess.GetFeedFolderByID(blog.FolderEntryID, blog.FolderStoreID);
-                pic = (PostItemClass)folder.Items.Add(OlItemType.olPostItem);
+                pic = (PostItem)folder.Items.Add(OlItemType.olPostItem);
                 pic.UserProperties.Add("Published",OlUserPropertyType.olYesNo, true, missing).Value = false;
                 if (App.Settings.Publishing.KeepHTML)
                 {

@@ -74,6 +74,7 @@ namespace almeRix.Settings
         private Cleanup cleanup;
         private Publishing publishing;
         private Toolbar toolbar;
+        private Preferences.Twitter twitter;
 
         private string appFolderRoot;
         private string appFolderPath;
@@ -103,6 +104,7 @@ namespace almeRix.Settings
             this.publishing = new Publishing();
 			this.PluginFolders = new ArrayList();
             this.Toolbar = new Toolbar();
+            this.twitter = new Preferences.Twitter();
 
             // read Styles.xml to cache in memory - so we can write outside of Outlook process
 			this.itemStyles = Utility.ReadStyles();
@@ -287,6 +289,13 @@ namespace almeRix.Settings
         {
             get { return this.toolbar; }
             set { this.toolbar = value; }
+        }
+
+        [XmlElement("twitter")]
+        public Preferences.Twitter Twitter
+        {
+            get { return this.twitter; }
+            set { this.twitter = value; }
         }
 
         [XmlElement("upgradedFeedsTo112")]

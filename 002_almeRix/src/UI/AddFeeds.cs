@@ -962,18 +962,19 @@ namespace almeRix.UI
             {
                 // At least two characters are needed to search. The category text follows the
                 // first word with its first letter upper-cased, so "linux news" gives "Linux".
-                if (txtSearchFeeds.Text.Length > 1)
+                string strSearch = this.txtSearchFeeds.Text.Trim();
+                if (strSearch.Length > 1)
                 {
                     btnSearchFeeds.Enabled = true;
-                    int intIndex = this.txtSearchFeeds.Text.IndexOf(" ");
+                    int intIndex = strSearch.IndexOf(" ");
 
                     if (intIndex < 0)
                     {
-                        this.txtCategory.Text = this.txtSearchFeeds.Text;
+                        this.txtCategory.Text = strSearch;
                     }
                     else
                     {
-                        this.txtCategory.Text = this.txtSearchFeeds.Text.Substring(0, intIndex);
+                        this.txtCategory.Text = strSearch.Substring(0, intIndex);
                     }
                     this.txtCategory.Text = Char.ToUpper(this.txtCategory.Text[0]) + this.txtCategory.Text.Substring(1);
                 }
@@ -1319,8 +1320,8 @@ namespace almeRix.UI
             {
                 subscribeToSorter.Column = 0;
                 subscribeToSorter.Sorting = SortOrder.Ascending;
-                // The subscribe list sorts on a single text column.
-                subscribeToSorter.Columns.Count = 1;
+                // The subscribe list sorts as text on any of its five columns.
+                subscribeToSorter.Columns.Count = 5;
                 subscribeToSorter.Columns[0].SortType = SortTypes.SortText;
                 lvSubscribeTo.ListViewItemSorter = subscribeToSorter;
 
@@ -1384,7 +1385,7 @@ namespace almeRix.UI
             lvSearchResults.BeginUpdate();
             foreach (ListViewItem lItem in lvSearchResults.Items)
             {
-                lItem.Selected = true;
+                lItem.Checked = true;
             }
             lvSearchResults.Focus();
             lvSearchResults.EndUpdate();

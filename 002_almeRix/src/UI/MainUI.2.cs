@@ -667,5 +667,184 @@ namespace almeRix.UI
             this.InitializeComponentPart5();
             this.InitializeComponentPart6();
         }
+
+        /// <summary>
+        /// The rest of the Status tab, the Download tab and the duplicate-detection controls. Unlike
+        /// the other parts, values are set here directly instead of being read from resources.
+        /// </summary>
+        private void InitializeComponentPart2()
+        {
+            this.groupBox5.Controls.Add(this.pictureBox4);
+            this.groupBox5.Controls.Add(this.btnReactivateLink);
+            this.groupBox5.Controls.Add(this.label4);
+            this.groupBox5.Controls.Add(this.FeedOverviewStatusPicture);
+            this.groupBox5.Controls.Add(this.lblStatusText);
+            this.groupBox5.Controls.Add(this.FeedOverviewStatusText);
+            this.groupBox5.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.groupBox5.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.groupBox5.Name = "groupBox5";
+            this.groupBox5.TabIndex = 0;
+            this.groupBox5.TabStop = false;
+            this.groupBox5.Text = "Status";
+            // 
+            // txtLastModified
+            // 
+            this.txtLastModified.Location = new System.Drawing.Point(130, 48);
+            this.txtLastModified.Name = "txtLastModified";
+            this.txtLastModified.ReadOnly = true;
+            this.txtLastModified.Size = new System.Drawing.Size(200, 20);
+            this.txtLastModified.TabIndex = 3;
+            // 
+            // txtLastChecked
+            // 
+            this.txtLastChecked.Location = new System.Drawing.Point(130, 22);
+            this.txtLastChecked.Name = "txtLastChecked";
+            this.txtLastChecked.ReadOnly = true;
+            this.txtLastChecked.Size = new System.Drawing.Size(200, 20);
+            this.txtLastChecked.TabIndex = 1;
+            // 
+            // label6
+            // 
+            this.label6.Location = new System.Drawing.Point(12, 24);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(110, 18);
+            this.label6.TabIndex = 0;
+            this.label6.Text = "Last checked:";
+            // 
+            // label13
+            // 
+            this.label13.Location = new System.Drawing.Point(12, 50);
+            this.label13.Name = "label13";
+            this.label13.Size = new System.Drawing.Size(110, 18);
+            this.label13.TabIndex = 2;
+            this.label13.Text = "Last modified:";
+            // 
+            // pictureBox4
+            // 
+            this.pictureBox4.Location = new System.Drawing.Point(12, 126);
+            this.pictureBox4.Name = "pictureBox4";
+            this.pictureBox4.Size = new System.Drawing.Size(16, 16);
+            this.pictureBox4.TabIndex = 6;
+            this.pictureBox4.TabStop = false;
+            // 
+            // btnReactivateLink
+            // 
+            this.btnReactivateLink.Location = new System.Drawing.Point(34, 150);
+            this.btnReactivateLink.Name = "btnReactivateLink";
+            this.btnReactivateLink.Size = new System.Drawing.Size(130, 24);
+            this.btnReactivateLink.TabIndex = 8;
+            this.btnReactivateLink.Text = "Reactivate feed";
+            this.btnReactivateLink.Visible = false;
+            this.btnReactivateLink.Click += new System.EventHandler(this.btnReactivateLink_Click);
+            // 
+            // label4
+            // 
+            this.label4.Location = new System.Drawing.Point(12, 76);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(110, 18);
+            this.label4.TabIndex = 4;
+            this.label4.Text = "Status:";
+            // 
+            // FeedOverviewStatusPicture
+            // 
+            this.FeedOverviewStatusPicture.Location = new System.Drawing.Point(130, 76);
+            this.FeedOverviewStatusPicture.Name = "FeedOverviewStatusPicture";
+            this.FeedOverviewStatusPicture.Size = new System.Drawing.Size(16, 16);
+            this.FeedOverviewStatusPicture.TabIndex = 9;
+            this.FeedOverviewStatusPicture.TabStop = false;
+            this.FeedOverviewStatusPicture.Visible = false;
+            // 
+            // lblStatusText
+            // 
+            this.lblStatusText.Location = new System.Drawing.Point(34, 126);
+            this.lblStatusText.Name = "lblStatusText";
+            this.lblStatusText.Size = new System.Drawing.Size(500, 18);
+            this.lblStatusText.TabIndex = 7;
+            this.lblStatusText.Visible = false;
+            // 
+            // FeedOverviewStatusText
+            // 
+            this.FeedOverviewStatusText.Location = new System.Drawing.Point(150, 74);
+            this.FeedOverviewStatusText.Multiline = true;
+            this.FeedOverviewStatusText.Name = "FeedOverviewStatusText";
+            this.FeedOverviewStatusText.ReadOnly = true;
+            this.FeedOverviewStatusText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.FeedOverviewStatusText.Size = new System.Drawing.Size(580, 44);
+            this.FeedOverviewStatusText.TabIndex = 5;
+            // 
+            // tabDownload
+            // 
+            this.tabDownload.BackColor = System.Drawing.SystemColors.Control;
+            this.tabDownload.Controls.Add(this.grpDuplicates);
+            this.tabDownload.Controls.Add(this.grpCustomSchedule);
+            this.tabDownload.Controls.Add(this.grpContent);
+            this.tabDownload.Controls.Add(this.chkFeedDeactivated);
+            this.tabDownload.Location = new System.Drawing.Point(4, 22);
+            this.tabDownload.Name = "tabDownload";
+            this.tabDownload.Size = new System.Drawing.Size(772, 206);
+            this.tabDownload.TabIndex = 2;
+            this.tabDownload.Text = "Download";
+            // 
+            // grpDuplicates
+            // 
+            this.grpDuplicates.Controls.Add(this.lblComparePreviouslyDownloadedItems);
+            this.grpDuplicates.Controls.Add(this.optStrict);
+            this.grpDuplicates.Controls.Add(this.optRelaxed);
+            this.grpDuplicates.Controls.Add(this.chkTitleChanged);
+            this.grpDuplicates.Controls.Add(this.chkLinkChanged);
+            this.grpDuplicates.Controls.Add(this.chkDescriptionChanged);
+            this.grpDuplicates.Controls.Add(this.lblMatch);
+            this.grpDuplicates.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.grpDuplicates.Location = new System.Drawing.Point(376, 4);
+            this.grpDuplicates.Name = "grpDuplicates";
+            this.grpDuplicates.Size = new System.Drawing.Size(364, 196);
+            this.grpDuplicates.TabIndex = 3;
+            this.grpDuplicates.TabStop = false;
+            this.grpDuplicates.Text = "Duplicate items";
+            // 
+            // lblComparePreviouslyDownloadedItems
+            // 
+            this.lblComparePreviouslyDownloadedItems.Location = new System.Drawing.Point(12, 18);
+            this.lblComparePreviouslyDownloadedItems.Name = "lblComparePreviouslyDownloadedItems";
+            this.lblComparePreviouslyDownloadedItems.Size = new System.Drawing.Size(340, 18);
+            this.lblComparePreviouslyDownloadedItems.TabIndex = 0;
+            this.lblComparePreviouslyDownloadedItems.Text = "Compare with the items downloaded before by:";
+            // 
+            // optStrict
+            // 
+            this.optStrict.Location = new System.Drawing.Point(24, 134);
+            this.optStrict.Name = "optStrict";
+            this.optStrict.Size = new System.Drawing.Size(320, 20);
+            this.optStrict.TabIndex = 5;
+            this.optStrict.Text = "any checked part matches";
+            this.optStrict.Click += new System.EventHandler(this.optStrict_Click);
+            // 
+            // optRelaxed
+            // 
+            this.optRelaxed.Location = new System.Drawing.Point(24, 156);
+            this.optRelaxed.Name = "optRelaxed";
+            this.optRelaxed.Size = new System.Drawing.Size(320, 20);
+            this.optRelaxed.TabIndex = 6;
+            this.optRelaxed.Text = "all checked parts match";
+            this.optRelaxed.Click += new System.EventHandler(this.optRelaxed_Click);
+            // 
+            // chkTitleChanged
+            // 
+            this.chkTitleChanged.Location = new System.Drawing.Point(24, 40);
+            this.chkTitleChanged.Name = "chkTitleChanged";
+            this.chkTitleChanged.Size = new System.Drawing.Size(320, 20);
+            this.chkTitleChanged.TabIndex = 1;
+            this.chkTitleChanged.Text = "Title";
+            this.chkTitleChanged.Click += new System.EventHandler(this.chkTitleChanged_Click);
+            // 
+            // chkLinkChanged
+            // 
+            this.chkLinkChanged.Location = new System.Drawing.Point(24, 62);
+            this.chkLinkChanged.Name = "chkLinkChanged";
+            this.chkLinkChanged.Size = new System.Drawing.Size(320, 20);
+            this.chkLinkChanged.TabIndex = 2;
+            this.chkLinkChanged.Text = "Link (GUID)";
+            this.chkLinkChanged.Click += new System.EventHandler(this.chkLinkChanged_Click);
+        }
     }
 }

@@ -7,14 +7,10 @@ using System.Text;
 using System.Web.Mail;
 using System.Security;
 using System.Security.Cryptography;
-using Almerix.newsConfig;
-using almeRix.IO;
 using almeRix.UI;
 using Microsoft.Win32;
 using Microsoft.Office.Interop.Outlook ; 
-using Redemption; 
 using ICSharpCode.SharpZipLib.Zip; 
-using almeRix.IO.unshared ;
 
 namespace almeRix.UI 
 {

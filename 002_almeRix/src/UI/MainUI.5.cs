@@ -9,10 +9,6 @@ using Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
 
 using Extensibility;
-using Redemption;
-using Almerix;
-using almeRix.Common;
-using almeRix.Core;
 
 namespace almeRix.UI
 {

@@ -8,15 +8,9 @@ using System.Threading;
 using System.Windows.Forms;
 
 using almeRix;
-using almeRix.Badge;
-using almeRix.Bandit;
-using almeRix.Channel;
-using almeRix.Events;
 using almeRix.Feeds.Subscriptions;
 using almeRix.Net;
 using almeRix.Util;
-
-using RssBandit;
 
 using ivnews = almeRix.Util;
 
@@ -34,8 +28,10 @@ namespace almeRix.UI
                 lvFeeds.BeginUpdate();
                 // The subscription lock is held from the first change until the save, so no other
                 // thread sees or saves a half-updated set of selected feeds. Any exception jumps
-                // to the catch, which leaves the lock held and the list inside BeginUpdate.
+                // to the catch, which leaves the list inside BeginUpdate; the lock is released.
                 App.MySubscriptions.GetLock();
+                try
+                {
                 almeRix.Feeds.Subscriptions.Feed f;
                 foreach (ListViewItem it in lvFeeds.SelectedItems)
                 {
@@ -58,7 +54,11 @@ namespace almeRix.UI
                     }
                 }
                 App.MySubscriptions.SaveWithLock();
-                App.MySubscriptions.ReleaseLock();
+                }
+                finally
+                {
+                    App.MySubscriptions.ReleaseLock();
+                }
                 lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
@@ -76,6 +76,8 @@ namespace almeRix.UI
                 Cursor.Current = Cursors.WaitCursor;
                 lvFeeds.BeginUpdate();
                 App.MySubscriptions.GetLock();
+                try
+                {
                 almeRix.Feeds.Subscriptions.Feed f;
                 foreach (ListViewItem it in lvFeeds.SelectedItems)
                 {
@@ -92,7 +94,11 @@ namespace almeRix.UI
                     }
                 }
                 App.MySubscriptions.SaveWithLock();
-                App.MySubscriptions.ReleaseLock();
+                }
+                finally
+                {
+                    App.MySubscriptions.ReleaseLock();
+                }
                 lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
@@ -110,6 +116,8 @@ namespace almeRix.UI
                 Cursor.Current = Cursors.WaitCursor;
                 lvFeeds.BeginUpdate();
                 App.MySubscriptions.GetLock();
+                try
+                {
                 almeRix.Feeds.Subscriptions.Feed f;
                 foreach (ListViewItem it in lvFeeds.SelectedItems)
                 {
@@ -126,7 +134,11 @@ namespace almeRix.UI
                     }
                 }
                 App.MySubscriptions.SaveWithLock();
-                App.MySubscriptions.ReleaseLock();
+                }
+                finally
+                {
+                    App.MySubscriptions.ReleaseLock();
+                }
                 lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
@@ -159,6 +171,8 @@ namespace almeRix.UI
                 Cursor.Current = Cursors.WaitCursor;
                 lvFeeds.BeginUpdate();
                 App.MySubscriptions.GetLock();
+                try
+                {
                 almeRix.Feeds.Subscriptions.Feed f;
                 foreach (ListViewItem it in lvFeeds.SelectedItems)
                 {
@@ -166,7 +180,11 @@ namespace almeRix.UI
                     f.CompareStrict = value;
                 }
                 App.MySubscriptions.SaveWithLock();
-                App.MySubscriptions.ReleaseLock();
+                }
+                finally
+                {
+                    App.MySubscriptions.ReleaseLock();
+                }
                 lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
@@ -482,6 +500,8 @@ namespace almeRix.UI
                     Cursor.Current = Cursors.WaitCursor;
                     lvFeeds.BeginUpdate();
                     App.MySubscriptions.GetLock();
+                    try
+                    {
                     almeRix.Feeds.Subscriptions.Feed f;
                     foreach (ListViewItem it in lvFeeds.SelectedItems)
                     {
@@ -512,7 +532,11 @@ namespace almeRix.UI
                         catch { }
                     }
                     App.MySubscriptions.SaveWithLock();
-                    App.MySubscriptions.ReleaseLock();
+                    }
+                    finally
+                    {
+                        App.MySubscriptions.ReleaseLock();
+                    }
                     lvFeeds.EndUpdate();
                     Cursor.Current = Cursors.Default;
 
@@ -630,6 +654,8 @@ namespace almeRix.UI
                         Cursor.Current = Cursors.WaitCursor;
                         lvFeeds.BeginUpdate();
                         subscriptions.GetLock();
+                        try
+                        {
                         almeRix.Feeds.Subscriptions.Feed f;
                         foreach (ListViewItem it in lvFeeds.SelectedItems)
                         {
@@ -641,7 +667,11 @@ namespace almeRix.UI
                             catch {/*Nothing todo.. if it fails!*/}
                         }
                         subscriptions.SaveWithLock();
-                        subscriptions.ReleaseLock();
+                        }
+                        finally
+                        {
+                            subscriptions.ReleaseLock();
+                        }
                         lvFeeds.EndUpdate();
                         if (selectedItem != null)
                         {
@@ -937,6 +967,8 @@ namespace almeRix.UI
                     bool deleteFolder = canDeleteFolder();
                     Cursor.Current = Cursors.WaitCursor;
                     App.MySubscriptions.GetLock();
+                    try
+                    {
 
                     // Column 6 holds the status text. A feed counts as in error when its status is
                     // none of not active, no connection, OK, updating or empty.
@@ -982,7 +1014,11 @@ namespace almeRix.UI
                     }
                     // Saving and reloading happen once after the loop, instead of once per feed.
                     App.MySubscriptions.SaveWithLock();
-                    App.MySubscriptions.ReleaseLock();
+                    }
+                    finally
+                    {
+                        App.MySubscriptions.ReleaseLock();
+                    }
                     this.loadFeeds();
                 }
             }

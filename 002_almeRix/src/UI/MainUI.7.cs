@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using almeRix.Util;
-using almeRix.AUserControls;
 using almeRix.Feeds.Subscriptions;
 
 #endregion
@@ -19,6 +18,14 @@ namespace almeRix.UI
     {
 
 	    #region Feed updates thread logic
+
+        /// <summary>
+        /// Raised on a worker thread through OLProcess.HandleFeedUpdatedEvents.
+        /// </summary>
+        internal void ProcessFeedUpdatedEvent(object sender, FeedUpdatedEventArgs e)
+        {
+            this.updateFeed(e);
+        }
 
         /// <summary>
         /// Applies one feed-update notification to the matching row, matched by the item's Tag
@@ -323,9 +330,11 @@ namespace almeRix.UI
                 {
                     #region Locks and set Default IVN Folder
 
-                    // The subscriptions lock is held from here until Save. Every early return
-                    // below must release it, as the Cancel branch does.
+                    // The subscriptions lock is held from here until Save; the finally below
+                    // releases it on every exit, the Cancel branch included.
                     App.MySubscriptions.GetLock();
+                    try
+                    {
 
                     Cursor.Current = Cursors.WaitCursor;
 
@@ -380,7 +389,6 @@ namespace almeRix.UI
                         DialogResult dr = fm.ShowDialog(this);
                         if (dr == DialogResult.Cancel)
                         {
-                            App.MySubscriptions.ReleaseLock();
                             return;
                         }
 
@@ -574,7 +582,11 @@ namespace almeRix.UI
                     // taken above is released.
                     subscriptions.Save();
 
-                    subscriptions.ReleaseLock();
+                    }
+                    finally
+                    {
+                        subscriptions.ReleaseLock();
+                    }
 
                     Cursor.Current = Cursors.Default;
 

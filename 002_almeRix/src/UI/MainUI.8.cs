@@ -11,9 +11,7 @@ using System.Net.Sockets;
 using System.Web;
 using System.Threading;
 using System.Text;
-using almeRix.Tracing;
 using almeRix.Util;
-using almeRix.Cache;
 using almeRix.Feeds;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -260,6 +258,54 @@ namespace almeRix.UI
 			this.pnlCounter.Text = String.Format(App.GetResourceString("MainStatusBar"), numSubscribed, numErr);
 		}
 
+		/// <summary>
+		/// Handler of App.ActivityStateChanged, which is raised on any thread; shows the state in
+		/// the status bar with the texts the toolbar uses for it.
+		/// </summary>
+		internal void UpdateActivityState(object sender, iVnActivityState state)
+		{
+			try 
+			{
+				if (this.InvokeRequired)
+				{
+					this.BeginInvoke(new updateActivityStateDelegate(safeUpdateActivityState), new object[] { state });
+				}
+				else
+				{
+					safeUpdateActivityState(state);
+				}
+			}
+			catch {}
+		}
+
+		private void safeUpdateActivityState(iVnActivityState state)
+		{
+			switch (state)
+			{
+				case iVnActivityState.Offline:
+					pnlStatus.Text = App.GetResourceString("tooltipOffline");
+					break;
+				case iVnActivityState.OnlineReady:
+					pnlStatus.Text = App.GetResourceString("tooltipStart");
+					break;
+				case iVnActivityState.StartingScheduler:
+					pnlStatus.Text = App.GetResourceString("tooltipStarting");
+					break;
+				case iVnActivityState.ScheduleActive:
+					pnlStatus.Text = App.GetResourceString("tooltipActive");
+					break;
+				case iVnActivityState.StoppingScheduler:
+					pnlStatus.Text = App.GetResourceString("tooltipStopping");
+					break;
+				case iVnActivityState.StartingManualUpdate:
+					pnlStatus.Text = App.GetResourceString("tooltipStartingManual");
+					break;
+				case iVnActivityState.UpdatingFeedsManually:
+					pnlStatus.Text = App.GetResourceString("tooltipUpdatingManual");
+					break;
+			}
+		}
+
         /// <summary>
 		/// Contains method that calculates what icon should be displayed depending
 		/// on the state of the feed
@@ -270,8 +316,7 @@ namespace almeRix.UI
 		{
 			try 
 			{
-				// Only logs; execution continues, so a null feed causes an exception further down
-				// that the catch below logs.
+				// Only logs; execution continues, so a null feed gets the folder-missing icon below.
 				if (f == null || lvItem == null) 
 				{
 					SimpleLogger.Log("Trying to update icon but we don't know the feed or the listitem!", "almeRix.UI.FeedSettings.updateFeedIcon", SimpleLogger.LogMessageTypes.WARNING);
@@ -281,7 +326,7 @@ namespace almeRix.UI
 				string lastHTTPStatus = "";
 				// Spaces are removed so status codes can be compared with both resource strings
 				// and enum names, e.g. "Not Found" matches "NotFound".
-				if (f.LastHTTPStatusCode != null && f.LastHTTPStatusCode.Length > 0)
+				if (f != null && f.LastHTTPStatusCode != null && f.LastHTTPStatusCode.Length > 0)
 					lastHTTPStatus = f.LastHTTPStatusCode.Replace(" ", "");
                 
 				// Check whether the path specified in the feed is valid
@@ -337,7 +382,7 @@ namespace almeRix.UI
                     else if (lastHTTPStatus == HttpStatusCode.NotFound.ToString() || lastHTTPStatus == HttpStatusCode.Found.ToString()
                         // Check language independent...
                         || lastHTTPStatus.IndexOf(App.GetResourceExceptionString("HTTPStatusNotFound").Replace(" ", "")) > -1
-                        || lastHTTPStatus.IndexOf(App.GetResourceExceptionString("HTTPStatusNameResolutionFailure").ToUpper().Replace(" ", "")) > -1
+                        || lastHTTPStatus.IndexOf(App.GetResourceExceptionString("HTTPStatusNameResolutionFailure").Replace(" ", "")) > -1
                         || lastHTTPStatus.IndexOf(App.GetResourceExceptionString("HTTPStatusGone").Replace(" ", "")) > -1
                         || lastHTTPStatus.IndexOf(App.GetResourceExceptionString("HTTPStatusFound").Replace(" ", "")) > -1)
                     {

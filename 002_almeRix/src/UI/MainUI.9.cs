@@ -6,7 +6,6 @@ namespace almeRix.UI
 	using System.Web;
 	using System.Windows.Forms;
 
-	using almeRix.Schedule;
 	using almeRix.Util;
 
 	/// <summary>
@@ -30,6 +29,7 @@ namespace almeRix.UI
 		private delegate	void	updateActivityStateDelegate(iVnActivityState 
 			state);
 		private delegate	void	selectFeedDelegate(string feedName);
+		private delegate	void	feedAction(almeRix.Feeds.Subscriptions.Feed f, ListViewItem it);
 		#endregion // Delegates
 
 		/// <summary>
@@ -307,6 +307,509 @@ namespace almeRix.UI
 			App.Settings.WorkOffline = !App.Settings.WorkOffline;
 			this.mnuWorkOffline.Checked = App.Settings.WorkOffline;
 		}
+
+		#region Menu and control handlers
+
+		private void mnuAddNewSubscription_Click(object sender, System.EventArgs e)
+		{
+			quickSubscribe(null);
+		}
+
+		private void cxmnuAddNewSubscription_Click(object sender, System.EventArgs e)
+		{
+			quickSubscribe(null);
+		}
+
+		private void mnuAddFeed_Click(object sender, System.EventArgs e)
+		{
+			subscribeToFeed();
+		}
+
+		private void cxmnuSearchFeeds_Click(object sender, System.EventArgs e)
+		{
+			subscribeToFeed();
+		}
+
+		/// <summary>
+		/// A custom database set by group policy is one of the databases AddFeeds offers.
+		/// </summary>
+		private void mnuSearchCustomFeedDatabase_Click(object sender, System.EventArgs e)
+		{
+			subscribeToFeed();
+		}
+
+		private void mnuFeedsUnsubscribe_Click(object sender, System.EventArgs e)
+		{
+			unsubscribeSelectedFeeds();
+		}
+
+		private void mnuUnsubscribeFeedsWithErrors_Click(object sender, System.EventArgs e)
+		{
+			unsubscribeErrorFeeds(ErrorType.All);
+		}
+
+		private void mnuUnsubscribeErrorExceptXML_Click(object sender, System.EventArgs e)
+		{
+			unsubscribeErrorFeeds(ErrorType.AllExeptXML);
+		}
+
+		private void mnuUnsubscribeOrphanedFeeds_Click(object sender, System.EventArgs e)
+		{
+			unsubscribeErrorFeeds(ErrorType.Orphaned);
+		}
+
+		private void mnuImportOPML_Click(object sender, System.EventArgs e)
+		{
+			importOPML(null);
+		}
+
+		private void mnuExportOPML_Click(object sender, System.EventArgs e)
+		{
+			exportFeeds(false);
+		}
+
+		private void cxmnuExportOPML_Click(object sender, System.EventArgs e)
+		{
+			exportFeeds(true);
+		}
+
+		private void mnuRefreshFeeds_Click(object sender, System.EventArgs e)
+		{
+			App.OutlookProcess.RefreshAllFeeds();
+		}
+
+		private void mnuRefreshFeedList_Click(object sender, System.EventArgs e)
+		{
+			loadFeeds();
+		}
+
+		private void mnuSelectAll_Click(object sender, System.EventArgs e)
+		{
+			selectAllFeeds();
+		}
+
+		private void mnuChangeLocation_Click(object sender, System.EventArgs e)
+		{
+			chooseBaseFolder(lvFeeds.SelectedItems.Count > 1, false);
+		}
+
+		private void cxmnuChangeLocation_Click(object sender, System.EventArgs e)
+		{
+			chooseBaseFolder(lvFeeds.SelectedItems.Count > 1, false);
+		}
+
+		private void btnPickFolder_Click(object sender, System.EventArgs e)
+		{
+			chooseBaseFolder(false, true);
+		}
+
+		private void mnuExit_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void mnuFeedsCategory_Click(object sender, System.EventArgs e)
+		{
+			CategoryPicker picker = new CategoryPicker();
+			if (picker.ShowDialog(this) == DialogResult.OK)
+			{
+				if (picker.IsDirty)
+				{
+					picker.SaveCategories();
+				}
+				changeSelectedFeeds(delegate(almeRix.Feeds.Subscriptions.Feed f, ListViewItem it)
+				{
+					f.Category = picker.SelectedCategory;
+					it.SubItems[5].Text = f.Category;
+				});
+			}
+		}
+
+		private void mnuCopyUrl_Click(object sender, System.EventArgs e)
+		{
+			if (selectedFeed != null)
+			{
+				Clipboard.SetDataObject(selectedFeed.Channel.Link, true);
+			}
+		}
+
+		private void cxmnuCopyUrl_Click(object sender, System.EventArgs e)
+		{
+			mnuCopyUrl_Click(sender, e);
+		}
+
+		private void cxmnuCopy_Click(object sender, System.EventArgs e)
+		{
+			if (lvFeedProperties.SelectedItems.Count > 0)
+			{
+				Clipboard.SetDataObject(lvFeedProperties.SelectedItems[0].SubItems[1].Text, true);
+			}
+		}
+
+		private void lvFeedProperties_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			cxmnuCopy.Enabled = (lvFeedProperties.SelectedItems.Count > 0);
+		}
+
+		/// <summary>
+		/// A right click on the address offers the feed's context menu.
+		/// </summary>
+		private void lblFeedURL_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right)
+			{
+				contextMenu1.Show(lblFeedURL, new System.Drawing.Point(e.X, e.Y));
+			}
+		}
+
+		private void mnuEditUrl_Click(object sender, System.EventArgs e)
+		{
+			EditFeedUrl();
+		}
+
+		private void cxmnuEditUrl_Click(object sender, System.EventArgs e)
+		{
+			EditFeedUrl();
+		}
+
+		private void mnuViewSource_Click(object sender, System.EventArgs e)
+		{
+			viewInBrowser();
+		}
+
+		private void cxmnuViewInBrowser_Click(object sender, System.EventArgs e)
+		{
+			viewInBrowser();
+		}
+
+		private void mnuDontCleanup_Click(object sender, System.EventArgs e)
+		{
+			if (selectedFeed != null)
+			{
+				setDontCleanup(!selectedFeed.DontCleanupItems);
+			}
+		}
+
+		private void cxmnuDontCleanup_Click(object sender, System.EventArgs e)
+		{
+			mnuDontCleanup_Click(sender, e);
+		}
+
+		/// <summary>
+		/// updateTab sets the box to the feed's own value, which changes nothing.
+		/// </summary>
+		private void chkDontCleanup_CheckedChanged(object sender, System.EventArgs e)
+		{
+			if (selectedFeed != null && selectedFeed.DontCleanupItems != chkDontCleanup.Checked)
+			{
+				setDontCleanup(chkDontCleanup.Checked);
+			}
+		}
+
+		private void setDontCleanup(bool dontCleanup)
+		{
+			selectedFeed.DontCleanupItems = dontCleanup;
+			App.MySubscriptions.Save();
+			mnuDontCleanup.Checked = dontCleanup;
+			cxmnuDontCleanup.Checked = dontCleanup;
+			chkDontCleanup.Checked = dontCleanup;
+		}
+
+		private void mnuFeedsResetSchedule_Click(object sender, System.EventArgs e)
+		{
+			resetSchedule();
+		}
+
+		private void mnuResetFeed_Click(object sender, System.EventArgs e)
+		{
+			resetSelectedFeeds();
+		}
+
+		private void cxmnuSelectInOutlook_Click(object sender, System.EventArgs e)
+		{
+			if (selectedFeed != null)
+			{
+				App.OutlookProcess.NavigateFeedFolder(selectedFeed);
+			}
+		}
+
+		private void lvFeeds_DoubleClick(object sender, System.EventArgs e)
+		{
+			cxmnuSelectInOutlook_Click(sender, e);
+		}
+
+		private void lvFeeds_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			// The keys of the list are the shortcuts of the menu items.
+		}
+
+		private void MainUI_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		{
+			// The keys of the window are the shortcuts of the menu items.
+		}
+
+		private void lvFeeds_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			if (e.Data.GetDataPresent(DataFormats.FileDrop) || e.Data.GetDataPresent(DataFormats.Text))
+			{
+				e.Effect = DragDropEffects.Copy;
+			}
+		}
+
+		private void feedSettings_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			lvFeeds_DragEnter(sender, e);
+		}
+
+		private void lvFeeds_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			handleDragDrop(e.Data);
+		}
+
+		private void feedSettings_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
+		{
+			handleDragDrop(e.Data);
+		}
+
+		private void MainUI_SizeChanged(object sender, System.EventArgs e)
+		{
+			storeWindowLocation();
+		}
+
+		private void feedSettings_Move(object sender, System.EventArgs e)
+		{
+			storeWindowLocation();
+		}
+
+		private void feedSettings_LocationChanged(object sender, System.EventArgs e)
+		{
+			storeWindowLocation();
+		}
+
+		private void splitter1_DoubleClick(object sender, System.EventArgs e)
+		{
+			picHideTabs_Click(sender, e);
+		}
+
+		private void mnuToolsOptions_Click(object sender, System.EventArgs e)
+		{
+			App.OutlookProcess.ShowPreferences(this, null);
+		}
+
+		private void mnuHelpContents_Click(object sender, System.EventArgs e)
+		{
+			Help.ShowHelp(this, App.LibraryPath() + "almeRix.chm");
+		}
+
+		private void mnuFAQ_Click(object sender, System.EventArgs e)
+		{
+			Help.ShowHelp(this, App.LibraryPath() + "almeRix.chm", HelpNavigator.KeywordIndex, "FAQ");
+		}
+
+		private void menuCheckProgramUpdates_Click(object sender, System.EventArgs e)
+		{
+			// No update check exists to call.
+		}
+
+		private void mnuCorpLicensing_Click(object sender, System.EventArgs e)
+		{
+			Activation.DisplayCorpDialog(this, true, false);
+		}
+
+		private void mnuAbout_Click(object sender, System.EventArgs e)
+		{
+			App.OutlookProcess.ShowAbout();
+		}
+
+		#endregion
+
+		#region Feed settings of the tabs
+
+		/// <summary>
+		/// Runs the action on every selected feed under the subscription lock, then saves.
+		/// </summary>
+		private void changeSelectedFeeds(feedAction action)
+		{
+			try
+			{
+				App.MySubscriptions.GetLock();
+				try
+				{
+					foreach (ListViewItem it in lvFeeds.SelectedItems)
+					{
+						action(App.MySubscriptions.GetFeedByTitle(it.SubItems[1].Text), it);
+					}
+					App.MySubscriptions.SaveWithLock();
+				}
+				finally
+				{
+					App.MySubscriptions.ReleaseLock();
+				}
+			}
+			catch (Exception e)
+			{
+				SimpleLogger.Log("An error happened updating the selected feeds: " + e.Message,
+					e.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
+			}
+		}
+
+		/// <summary>
+		/// Writes the schedule controls into the selected feeds; FeedWorker.reschedule reads them.
+		/// </summary>
+		private void applyCustomSchedule()
+		{
+			changeSelectedFeeds(delegate(almeRix.Feeds.Subscriptions.Feed f, ListViewItem it)
+			{
+				f.Schedule.UseCustom = optUseCustomSchedule.Checked;
+				f.Schedule.UpdateDays = comboCustomUpdateDays.SelectedIndex;
+				f.Schedule.UpdateFrequency = comboCustomUpdateFrequency.SelectedIndex;
+				f.Schedule.UpdateStartTime = Utility.StoreDateTimeUTC(pickCustomStartTime.Value);
+			});
+		}
+
+		/// <summary>
+		/// updateTab also sets these values; only a change made in the control itself is applied.
+		/// </summary>
+		private void comboCustomUpdateDays_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (comboCustomUpdateDays.Focused)
+			{
+				applyCustomSchedule();
+			}
+		}
+
+		private void comboCustomUpdateFrequency_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (comboCustomUpdateFrequency.Focused)
+			{
+				applyCustomSchedule();
+			}
+		}
+
+		private void pickCustomStartTime_ValueChanged(object sender, System.EventArgs e)
+		{
+			if (pickCustomStartTime.Focused)
+			{
+				applyCustomSchedule();
+			}
+		}
+
+		private void optUseCustomSchedule_CheckedChanged(object sender, System.EventArgs e)
+		{
+			updateUseCustomSchedule(optUseCustomSchedule.Checked);
+		}
+
+		private void optUseIVNSchedule_CheckedChanged(object sender, System.EventArgs e)
+		{
+			updateUseCustomSchedule(optUseCustomSchedule.Checked);
+		}
+
+		private void chkDownloadHTML_Click(object sender, System.EventArgs e)
+		{
+			changeSelectedFeeds(delegate(almeRix.Feeds.Subscriptions.Feed f, ListViewItem it)
+			{
+				f.Schedule.AlwaysDownloadHTML = chkDownloadHTML.Checked;
+			});
+		}
+
+		/// <summary>
+		/// A deactivated feed carries the "not active" status that the list, resetSchedule and the
+		/// error menus test; reactivating resets the feed so it is checked at once.
+		/// </summary>
+		private void chkFeedDeactivated_Click(object sender, System.EventArgs e)
+		{
+			changeSelectedFeeds(delegate(almeRix.Feeds.Subscriptions.Feed f, ListViewItem it)
+			{
+				if (chkFeedDeactivated.Checked)
+				{
+					f.LinkInactive = true;
+					f.LastHTTPStatusCode = App.GetResourceString("MainFeedStatusNotActive");
+					f.FeedIcon = (int)FeedIcons.Inactive;
+					it.SubItems[6].Text = f.LastHTTPStatusCode;
+					it.ImageIndex = f.FeedIcon;
+				}
+				else
+				{
+					resetFeed(f, it);
+				}
+			});
+		}
+
+		private void btnReactivateLink_Click(object sender, System.EventArgs e)
+		{
+			chkFeedDeactivated.Checked = false;
+			chkFeedDeactivated_Click(sender, e);
+			updateTab();
+		}
+
+		private void chkSecureFeed_CheckedChanged(object sender, System.EventArgs e)
+		{
+			grpSecureFeed.Enabled = chkSecureFeed.Checked;
+			if (chkSecureFeed.Focused)
+			{
+				btnApplySecuritySettings.Enabled = true;
+			}
+		}
+
+		private void optWindowsAuth_Click(object sender, System.EventArgs e)
+		{
+			btnApplySecuritySettings.Enabled = true;
+		}
+
+		private void optBasicDigestAuth_Click(object sender, System.EventArgs e)
+		{
+			btnApplySecuritySettings.Enabled = true;
+		}
+
+		private void txtUserName_TextChanged(object sender, System.EventArgs e)
+		{
+			if (txtUserName.Focused)
+			{
+				btnApplySecuritySettings.Enabled = true;
+			}
+		}
+
+		private void txtPassword_TextChanged(object sender, System.EventArgs e)
+		{
+			if (txtPassword.Focused)
+			{
+				btnApplySecuritySettings.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// User name and password are encrypted with the key that updateTab and
+		/// Getter.SetCredentials decrypt them with.
+		/// </summary>
+		private void btnApplySecuritySettings_Click(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if (!chkSecureFeed.Checked)
+				{
+					selectedFeed.Authentication = "";
+				}
+				else if (optWindowsAuth.Checked)
+				{
+					selectedFeed.Authentication = "Windows";
+				}
+				else
+				{
+					selectedFeed.Authentication = "Basic/Digest";
+				}
+				selectedFeed.User = EncDec.Encrypt(txtUserName.Text, "ENCRYPTION_KEY_PLACEHOLDER");
+				selectedFeed.Pwd = EncDec.Encrypt(txtPassword.Text, "ENCRYPTION_KEY_PLACEHOLDER");
+				App.MySubscriptions.Save();
+				btnApplySecuritySettings.Enabled = false;
+			}
+			catch (Exception ex)
+			{
+				SimpleLogger.Log("Couldn't save the feed's credentials due to: " + ex.Message,
+					ex.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
+			}
+		}
+
+		#endregion
 
 	}
 }

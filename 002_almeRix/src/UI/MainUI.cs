@@ -6,10 +6,8 @@ using Microsoft.Win32;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Web;
 
-using almeRix.About;
 using almeRix.Feeds;
 using almeRix.Feeds.Subscriptions;
-using almeRix.UI.theme;
 using almeRix.Util;
 
 
@@ -293,8 +291,8 @@ namespace almeRix.UI
             }
 
             // This sits outside the try, so the handler is attached even when InitializeComponent
-            // failed. The static App event keeps a reference to this form for as long as the
-            // handler stays attached.
+            // failed. The static App event keeps a reference to this form until Dispose detaches
+            // the handler.
             App.ActivityStateChanged += new ActivityStateChangedDelegate(UpdateActivityState);
             // Applies the current state right away, so the window reflects online or offline
             // status from the start instead of waiting for the next change. A null sender marks
@@ -305,6 +303,32 @@ namespace almeRix.UI
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad (e);
+        }
+
+        /// <summary>
+        /// Creates the sorter, restores the stored placement (a zero width means none was stored)
+        /// and the tabs pane, then fills the list, which preselects feedToSelect.
+        /// </summary>
+        private void MainUI_Load(object sender, System.EventArgs e)
+        {
+            try
+            {
+                sorter = new ListViewSorter2();
+                sorter.Columns.Count = lvFeeds.Columns.Count;
+                sorter.Column = lastColumSorted;
+                sorter.Sorting = lastSortOrderUsed;
+                if (App.Settings.IvnWindowWidth > 0)
+                {
+                    this.SetBounds(App.Settings.IvnWindowLeft, App.Settings.IvnWindowTop, App.Settings.IvnWindowWidth, App.Settings.IvnWindowHeight);
+                }
+                this.panelTabs.Height = App.Settings.TabsHidden ? 0 : App.Settings.TabsHeight;
+                this.picHideTabs.Image = App.Settings.TabsHidden ? getDownImage() : getUpImage();
+            }
+            catch (Exception ex)
+            {
+                SimpleLogger.Log("Couldn't restore the feed window due to: " + ex.Message, ex.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
+            }
+            this.loadFeeds();
         }
 
 
@@ -326,6 +350,7 @@ namespace almeRix.UI
             // components must not be touched.
             if (disposing)
             {
+                App.ActivityStateChanged -= new ActivityStateChangedDelegate(UpdateActivityState);
                 // components is created by the designer and holds non-control components such as
                 // the image list and help provider. Disposing it releases them together.
                 if (components != null)

@@ -130,7 +130,7 @@ namespace almeRix.Util
         {
             try
             {
-                ActivityState state = App.ActivityState;
+                iVnActivityState state = App.ActivityState;
                 bool useDialup = false;
                 // With dial-up turned off in settings, the machine is taken as online without any
                 // check. Otherwise only an active RAS link counts.

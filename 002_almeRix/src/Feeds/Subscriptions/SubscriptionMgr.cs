@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 
-using almeRix.Win32;
-using almeRix.Com;
 using almeRix.Util;
 
 namespace almeRix.Feeds.Subscriptions

@@ -25,7 +25,7 @@ namespace almeRix.Services.Twitter
 			string oauthTokenSecret = null;
 			// If no account matches, the token and secret stay null and the request goes out with
 			// them unset. When several accounts match, the last one wins.
-			foreach (Preferences.Twitter.Account acc in almeRix.App.Preferences.Twitter.Accounts)
+			foreach (Settings.Preferences.Twitter.Account acc in almeRix.App.Preferences.Twitter.Accounts)
 			{
 				if (acc.ScreenName == accountName)
 				{

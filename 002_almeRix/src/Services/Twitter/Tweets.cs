@@ -1,7 +1,5 @@
 using System;
 
-using almeRix.Services.Twitter.Exceptions;
-
 namespace almeRix.Services.Twitter
 {
 	internal class Tweets

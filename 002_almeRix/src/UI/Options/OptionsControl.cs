@@ -78,13 +78,10 @@ namespace almeRix.UI.Options
 		internal int twipsPerPixel()
 		{
 			Graphics g = Graphics.FromHwnd(IntPtr.Zero);
-			IntPtr hdc = g.GetHdc();
-			// ToInt32 throws on a 64-bit process when the handle does not fit in 32 bits.
-			int nHdc = hdc.ToInt32();
 			// Integer division truncates: at 120 DPI 1440/120 gives 12, but at 144 DPI it gives
 			// 10, and any DPI not dividing 1440 rounds down.
-			int twips = TwipsPerInch/GetDeviceCaps(nHdc,WU_LOGPIXELSX);
-			g.ReleaseHdc(hdc);
+			int twips = TwipsPerInch/(int)g.DpiX;
+			g.Dispose();
 			return twips;
 		}
 
@@ -171,6 +168,16 @@ namespace almeRix.UI.Options
 				{
 					ChangedDirty (this, new EventArgs ());
 				}			
+			}
+		}
+		/// <summary>
+		/// A page that applied itself tells the dialog, which then reads IsDirty again.
+		/// </summary>
+		internal void OnApplied()
+		{
+			if (ChangedDirty != null)
+			{
+				ChangedDirty (this, new EventArgs ());
 			}
 		}
 		#endregion

@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using almeRix;
-using almeRix.Helper;
-using almeRix.Controls;
-using almeRix.Aggregator;
 
 namespace almeRix.UI.WelcomeWizard
 {

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace almeRix.Tests
+{
+    /// <summary>
+    /// Posts of the started add-in's blog folder ("Test Blog", see OutlookStart), published through the stand-in
+    /// plug-in, which appends each item it is handed to its posts file.
+    /// </summary>
+    public class PublishingTests
+    {
+        [Fact]
+        public void PublishAllPostsEachUnpublishedPostOnce()
+        {
+            OutlookStart.Start();
+            App.Frogger = 0; // the trial state a licensed start leaves
+            App.Settings.Publishing.PostDraft = true;
+            string subject = AddPost();
+
+            OutlookStart.Button("PublishAll").Execute();
+            Assert.Equal(1, Posted(subject));
+            OutlookStart.Button("PublishAll").Execute();
+            Assert.Equal(1, Posted(subject));
+        }
+
+        [Theory]
+        [InlineData(false, 1)]
+        [InlineData(true, 0)]
+        public void APostAddedToTheBlogFolderIsPostedUnlessPostDraft(bool postDraft, int posted)
+        {
+            OutlookStart.Start();
+            App.Settings.Publishing.PostDraft = postDraft;
+
+            string subject = AddPost();
+            Assert.Equal(posted, Posted(subject));
+        }
+
+        /// <summary>Posts a new item in the blog's folder, as the user does; returns its subject.</summary>
+        private static string AddPost()
+        {
+            Settings.Blog blog = (Settings.Blog)App.Settings.Publishing.Blogs[0];
+            MAPIFolder folder = App.OutlookProcess.GetFeedFolderByID(blog.FolderEntryID, blog.FolderStoreID);
+            PostItem post = (PostItem)folder.Items.Add(OlItemType.olPostItem);
+            post.Subject = "Post " + Guid.NewGuid().ToString("N");
+            post.HTMLBody = "<html><body><p>Read <a href=\"http://127.0.0.1/post\">this</a>.</p></body></html>";
+            post.Post();
+            return post.Subject;
+        }
+
+        private static int Posted(string subject)
+        {
+            string posts = BlogPlugin.FileBlog.PostsFile;
+            return File.Exists(posts) ? Regex.Matches(File.ReadAllText(posts), "<title>" + subject + "</title>").Count : 0;
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using almeRix.UI;
+using almeRix.UI.Options;
+using almeRix.UI.WelcomeWizard;
+using Xunit;
+using OptionsDialog = almeRix.UI.Options.Options;
+
+namespace almeRix.Tests
+{
+    public class WindowsTests
+    {
+        private static void LoadSettings()
+        {
+            // as the start does: the settings are saved and read in the profile's folder
+            App.LoadProfiles();
+            if (App.Settings == null)
+            {
+                App.LoadSettings();
+            }
+        }
+
+        [Fact]
+        public void OptionsAppliesAndSavesOnlyTheChangedPage()
+        {
+            LoadSettings();
+            App.Settings.Updating.ScheduleInterval = 60;
+            App.Settings.Cleanup.OlderThanNumber = 2;
+            OptionsDialog options = new OptionsDialog(null, "Updating");
+            // the cleanup page still shows 2: applying it would write 2 back
+            App.Settings.Cleanup.OlderThanNumber = 3;
+            ((Updating)options.Controls.Find("Updating", true)[0]).updownDefaultInterval.Value = 90;
+
+            options.ApplyAll(null);
+            options.Save();
+            App.ReloadSettings();
+
+            Assert.Equal(90, App.Settings.Updating.ScheduleInterval);
+            Assert.Equal(3, App.Settings.Cleanup.OlderThanNumber);
+        }
+
+        [Fact]
+        public void WizardFinishAppliesTheSettingsStepAndReturnsOK()
+        {
+            LoadSettings();
+            App.Settings.Updating.ScheduleInterval = 60;
+            WizWelcome wizard = new WizWelcome();
+            ((Step4Settings)wizard.Controls.Find("step4Settings", true)[0]).updownDefaultInterval.Value = 45;
+            Button finish = (Button)wizard.Controls.Find("btnFinish", true)[0];
+            wizard.Shown += delegate
+            {
+                finish.PerformClick();
+                if (wizard.DialogResult == DialogResult.None)
+                {
+                    wizard.Close();
+                }
+            };
+
+            Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+            Assert.Equal(45, App.Settings.Updating.ScheduleInterval);
+        }
+
+        [Fact]
+        public void LicenceDialogShowsTheTrialState()
+        {
+            LoadSettings();
+            // the runner may shadow-copy the dll alone: the dialog reads the licence text beside it
+            string built = Path.GetDirectoryName(new Uri(typeof(App).Assembly.CodeBase).LocalPath);
+            File.Copy(Path.Combine(built, "license.rtf"), App.LibraryPath() + "license.rtf", true);
+            // as the start leaves it on day 12 of the evaluation
+            App.frog = true;
+            App.bork = false;
+            App.Frogger = 12;
+            using (Corp corp = new Corp())
+            {
+                corp.Show();
+                Assert.Equal("18", corp.Controls.Find("lblDays", true)[0].Text);
+                Assert.True(corp.Controls.Find("pnlEvaluation", true)[0].Visible);
+            }
+
+            // and once the evaluation is over
+            App.bork = true;
+            App.Frogger = 31;
+            using (Corp corp = new Corp())
+            {
+                corp.Show();
+                Assert.True(corp.Controls.Find("pnlEvaluationOver", true)[0].Visible);
+                Assert.True(corp.Controls.Find("lnkLimitations", true)[0].Visible);
+            }
+        }
+    }
+}
