@@ -2,12 +2,17 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using almeRix.Engine;
 using almeRix.Feeds;
 using almeRix.Feeds.Subscriptions;
+using almeRix.Net;
 using almeRix.Util;
 using Xunit;
 
@@ -159,6 +164,56 @@ namespace almeRix.Tests
             Parse(feed, "<rss version=\"2.0\"><channel><title>News</title></channel></rss>");
 
             Assert.Equal("News1", feed.Channel.Title);
+        }
+
+        [Fact]
+        public void RedirectsAreFollowedAndOnlyAMovedFeedChangesItsAddress()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string root = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add(root);
+            server.Start();
+            new Thread(delegate()
+            {
+                while (server.IsListening)
+                {
+                    try
+                    {
+                        HttpListenerContext c = server.GetContext();
+                        string path = c.Request.Url.AbsolutePath;
+                        c.Response.StatusCode = path == "/moved" ? 301 : path == "/temp" ? 302 : 200;
+                        if (c.Response.StatusCode != 200)
+                            c.Response.Headers["Location"] = "/feed";
+                        c.Response.Close(Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel/></rss>"), false);
+                    }
+                    catch (Exception) { }
+                }
+            }).Start();
+            App.StopProcessingFeeds = false;
+            FeedResponse response;
+            try
+            {
+                Feed moved = Subscribe("Moved");
+                moved.Channel.Link = root + "moved";
+                Assert.NotNull(Getter2.getXml2(moved, out response));
+                Assert.Equal(root + "feed", moved.Channel.Link);
+
+                // each redirect's response is let go, or the host's connections run out
+                for (int i = 0; i < 3; i++)
+                {
+                    Feed temp = new Feed();
+                    temp.Channel.Link = root + "temp";
+                    Assert.NotNull(Getter2.getXml2(temp, out response));
+                    Assert.Equal(root + "temp", temp.Channel.Link);
+                }
+            }
+            finally
+            {
+                server.Close();
+            }
         }
 
         [Fact]

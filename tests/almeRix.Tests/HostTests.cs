@@ -41,6 +41,11 @@ namespace almeRix.Tests
             App.LoadSettings();
             App.Settings.Welcome = true;
             App.Settings.DontDisplayLicense = true;
+            // the start's connection check goes through a proxy on 127.0.0.1 that isn't there
+            App.Settings.ProxyServer.UseProxy = true;
+            App.Settings.ProxyServer.UseIESettings = false;
+            App.Settings.ProxyServer.ProxyServerName = "127.0.0.1";
+            App.Settings.ProxyServer.ProxyPort = 9;
             App.Settings.PluginFolders.Add(new Settings.PluginFolder { Name = plugins });
             App.Settings.Publishing.AddBlog("Test Blog", new BlogPlugin.FileBlog().DisplayName, blog.EntryID, blog.StoreID);
             App.Settings.Save();
@@ -51,16 +56,13 @@ namespace almeRix.Tests
         /// </summary>
         internal static void Start()
         {
-            if (started && Outlook.Explorers.Count > 0)
-            {
-                Close();
-            }
+            End();
             if (Outlook.Explorers.Count == 0)
             {
-                App.Quitting = false;
-                App.StopProcessingFeeds = false;
                 Outlook = new ApplicationClass(Path.Combine(Folder, "outlook"));
             }
+            App.Quitting = false;
+            App.StopProcessingFeeds = false;
             started = true;
             Connect addIn = new Connect();
             Array custom = new object[0];
@@ -75,6 +77,15 @@ namespace almeRix.Tests
             ((_Explorer)Outlook.ActiveExplorer()).Close();
         }
 
+        /// <summary>Closes the explorer window of an add-in that runs.</summary>
+        internal static void End()
+        {
+            if (started && Outlook.Explorers.Count > 0)
+            {
+                Close();
+            }
+        }
+
         /// <summary>The explorer's button whose tag is given (tags end with the explorer's id, 1).</summary>
         internal static CommandBarButton Button(string tag)
         {
@@ -82,6 +93,23 @@ namespace almeRix.Tests
         }
     }
 
+    /// <summary>
+    /// Runs without another class's tests between its own, which change the same settings, and ends the add-in
+    /// after the last one.
+    /// </summary>
+    [CollectionDefinition("Outlook start")]
+    public class OutlookStartCollection : ICollectionFixture<OutlookStartCollection.OutlookEnd>
+    {
+        public class OutlookEnd : IDisposable
+        {
+            public void Dispose()
+            {
+                OutlookStart.End();
+            }
+        }
+    }
+
+    [Collection("Outlook start")]
     public class HostTests
     {
         [Fact]

@@ -10,6 +10,7 @@ namespace almeRix.Tests
     /// Posts of the started add-in's blog folder ("Test Blog", see OutlookStart), published through the stand-in
     /// plug-in, which appends each item it is handed to its posts file.
     /// </summary>
+    [Collection("Outlook start")]
     public class PublishingTests
     {
         [Fact]

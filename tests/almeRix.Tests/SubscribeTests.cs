@@ -20,6 +20,9 @@ namespace almeRix.Tests
     public class SubscribeTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "almeRix-subscribe-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        private static readonly FieldInfo subscriptionsField =
+            typeof(App).GetField("mySubscriptions", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object oldSubscriptions = subscriptionsField.GetValue(null);
         private readonly string oldFolder;
         private readonly HttpListener database;
         private readonly Database local = new Database();
@@ -36,7 +39,7 @@ namespace almeRix.Tests
             Directory.CreateDirectory(folder);
             App.Settings.AppFolderPath = folder;
             App.Settings.ItemsInSeparateFolders = true;
-            typeof(App).GetField("mySubscriptions", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Subscriptions());
+            subscriptionsField.SetValue(null, new Subscriptions());
 
             File.WriteAllText(folder + "feeds.txt", "Linux Weekly News\thttp://127.0.0.1:8000/lwn.xml\n"
                 + "Linux Journal\thttp://127.0.0.1:8000/lj.xml\nBBC World\thttp://127.0.0.1:8000/bbc.xml\n");
@@ -66,6 +69,7 @@ namespace almeRix.Tests
             database.Close();
             App.DatabaseSettings.Databases.Remove(local);
             App.Settings.AppFolderPath = oldFolder;
+            subscriptionsField.SetValue(null, oldSubscriptions);
             Directory.Delete(folder, true);
         }
 
@@ -74,7 +78,14 @@ namespace almeRix.Tests
             dialog = new AddFeeds();
             dialog.Show();
             Find<TextBox>("txtSearchFeeds").Text = text;
-            Find<Button>("btnSearchFeeds").PerformClick();
+            using (Timer timer = new Timer())
+            {
+                // a failed search is told in a message box
+                timer.Interval = 50;
+                timer.Tick += delegate { Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.Close()); };
+                timer.Start();
+                Find<Button>("btnSearchFeeds").PerformClick();
+            }
             return dialog.lvSearchResults;
         }
 
@@ -128,6 +139,7 @@ namespace almeRix.Tests
         [Fact]
         public void QuickSubscribeRefusesAnEmptyAddress()
         {
+            bool refused = false;
             using (Timer timer = new Timer())
             {
                 timer.Interval = 50;
@@ -137,6 +149,7 @@ namespace almeRix.Tests
                     if (form != null)
                     {
                         form.AcceptButton.PerformClick();
+                        refused = form.DialogResult == DialogResult.None;
                         form.Close();
                     }
                 };
@@ -144,6 +157,7 @@ namespace almeRix.Tests
                 App.OutlookProcess.QuickSubscribe("");
             }
 
+            Assert.True(refused);
             Assert.Equal(0, App.MySubscriptions.Count());
         }
     }

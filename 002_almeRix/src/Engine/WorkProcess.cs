@@ -16,6 +16,7 @@ namespace almeRix.Engine
 		private static bool quitting = false;
 		private OLProcess parent;
 		private FeedProcessor feedProcessor = null;
+		private Thread smartworker = null;
 		private BackgroundProcess backgroundProcess = null;
 
 		internal WorkProcess(OLProcess Parent)
@@ -176,8 +177,9 @@ namespace almeRix.Engine
 				if (App.MySubscriptions.Count() > 0)
 				{
 					// Only one processor and worker thread are created; later passes just refill
-					// the queue.
-					if (feedProcessor == null)
+					// the queue. A processor that a stop has ended is made anew when the scheduler
+					// is started again before this monitor noticed the stop.
+					if (feedProcessor == null || !smartworker.IsAlive)
 					{
 						SimpleLogger.Log("Starting threads for scheduler queueing and feed processing", "WorkProcess.startQueueingAndProcessing", SimpleLogger.LogMessageTypes.INFO);
 
@@ -189,7 +191,7 @@ namespace almeRix.Engine
 						App.OutlookProcess.CheckFeedsClicked += new FillQueueHandler(feedProcessor.FillQueueWithAllFeeds);
 
 						//the smart processor worker thread
-						Thread smartworker = new Thread(new ThreadStart(feedProcessor.StartProcessingSMART));
+						smartworker = new Thread(new ThreadStart(feedProcessor.StartProcessingSMART));
 						// The worker is set to STA because it uses Outlook COM objects; the
 						// property must be set before Start.
 						smartworker.ApartmentState	= ApartmentState.STA;

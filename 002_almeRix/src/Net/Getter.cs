@@ -47,6 +47,8 @@ namespace almeRix.Net
 				while (true)
 				{
 					System.Threading.Thread.Sleep(100);
+					// The request may finish through messages posted to this (UI) thread, as under Mono.
+					Application.DoEvents();
 					dwIntervalCounter += 100;
 					if (result.IsCompleted) break;
 					if (dwIntervalCounter > webReq.Timeout)

@@ -65,7 +65,7 @@ namespace almeRix.Net
                 // If Channel.Link does not parse, theFullUrl stays "". The Uri constructor below
                 // then throws, and the invalid-URL handling runs.
                 if (theRelUrl != null)
-                    theFullUrl = theRelUrl.Scheme + "://" + theRelUrl.Host + feedUrl;
+                    theFullUrl = new Uri(theRelUrl, feedUrl).AbsoluteUri;
             }
             else
             {
@@ -1278,6 +1278,11 @@ namespace almeRix.Net
                     Uri uri = preProcessUrl(f, res);
                     theFullUrl = uri.AbsoluteUri;
 
+                    // a redirect's response is closed before the next request, so it does not
+                    // hold one of the host's connections
+                    if (faultyResponse != null)
+                        faultyResponse.Close();
+
                     // create request 
                     request = buildRequest(f, uri);
 
@@ -1567,6 +1572,7 @@ namespace almeRix.Net
                             s2 = faultyResponse.GetResponseHeader("Location");
                             if (s2 != "" && !App.Invalid301Behavior)
                             {
+                                s2 = new Uri(uri, s2).AbsoluteUri;
                                 f.Temp3xxLocation = s2;
                                 f.Channel.Link = s2;
                                 f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Moved;

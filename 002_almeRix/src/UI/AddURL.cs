@@ -20,9 +20,10 @@ namespace almeRix.UI
 		private TextBox txtUserName = new TextBox();
 		private TextBox txtPassword = new TextBox();
 		private Button btnChooseCategory = new Button();
-		internal Button btnOK = new Button();
+		private Button btnOK = new Button();
 		private Button btnCancel = new Button();
 
+		// Every caller asks for quick mode (address, title, category, login), the only one there is.
 		internal bool QuickMode;
 		internal string FeedFolderEntryID = null;
 		internal string FeedFolderStoreID = null;

@@ -260,7 +260,7 @@ namespace almeRix.UI
 
 		/// <summary>
 		/// Handler of App.ActivityStateChanged, which is raised on any thread; shows the state in
-		/// the status bar with the texts the toolbar uses for it.
+		/// the status bar with the captions the toolbar button shows for it.
 		/// </summary>
 		internal void UpdateActivityState(object sender, iVnActivityState state)
 		{
@@ -283,25 +283,25 @@ namespace almeRix.UI
 			switch (state)
 			{
 				case iVnActivityState.Offline:
-					pnlStatus.Text = App.GetResourceString("tooltipOffline");
+					pnlStatus.Text = App.GetResourceString("btnOffline");
 					break;
 				case iVnActivityState.OnlineReady:
-					pnlStatus.Text = App.GetResourceString("tooltipStart");
+					pnlStatus.Text = "";
 					break;
 				case iVnActivityState.StartingScheduler:
-					pnlStatus.Text = App.GetResourceString("tooltipStarting");
+					pnlStatus.Text = App.GetResourceString("btnStarting");
 					break;
 				case iVnActivityState.ScheduleActive:
-					pnlStatus.Text = App.GetResourceString("tooltipActive");
+					pnlStatus.Text = App.GetResourceString("btnActive");
 					break;
 				case iVnActivityState.StoppingScheduler:
-					pnlStatus.Text = App.GetResourceString("tooltipStopping");
+					pnlStatus.Text = App.GetResourceString("btnStopping");
 					break;
 				case iVnActivityState.StartingManualUpdate:
-					pnlStatus.Text = App.GetResourceString("tooltipStartingManual");
+					pnlStatus.Text = App.GetResourceString("btnStartingManual");
 					break;
 				case iVnActivityState.UpdatingFeedsManually:
-					pnlStatus.Text = App.GetResourceString("tooltipUpdatingManual");
+					pnlStatus.Text = App.GetResourceString("btnUpdatingManual");
 					break;
 			}
 		}

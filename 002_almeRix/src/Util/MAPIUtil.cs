@@ -240,6 +240,8 @@ namespace almeRix.Util
                         while (!App.StopProcessingFeeds)
                         {
                             System.Threading.Thread.Sleep(100);
+                            // The request may finish through messages posted to this (UI) thread, as under Mono.
+                            System.Windows.Forms.Application.DoEvents();
                             waitedMilliSecs += (100);
                             if (result.IsCompleted)
                                 break;
