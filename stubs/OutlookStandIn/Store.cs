@@ -48,6 +48,7 @@ namespace Microsoft.Office.Interop.Outlook
 			{
 				if (!Dirty) return;
 				Dirty = false;
+				Directory.CreateDirectory(System.IO.Path.GetDirectoryName(Path));
 				using (FileStream f = File.Create(Path + ".tmp")) new BinaryFormatter().Serialize(f, this);
 				File.Copy(Path + ".tmp", Path, true);
 				File.Delete(Path + ".tmp");

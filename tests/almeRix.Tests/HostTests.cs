@@ -25,12 +25,14 @@ namespace almeRix.Tests
         static OutlookStart()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Folder, "config"));
-            // the mail profile, where Outlook's setup records it (as stubs/Host does)
+            // the mail profile, where Outlook's setup records it (as stubs/Host does), unless recorded already
             using (RegistryKey profiles = Registry.CurrentUser.CreateSubKey(MAPIUtils.ProfilesKey))
             {
-                string name = (string)profiles.GetValue("defaultProfile") ?? "Outlook";
-                profiles.CreateSubKey(name).Close();
-                profiles.SetValue("defaultProfile", profiles.GetSubKeyNames().First(n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase)));
+                if (profiles.GetValue("defaultProfile") == null)
+                {
+                    profiles.CreateSubKey("Outlook").Close();
+                    profiles.SetValue("defaultProfile", profiles.GetSubKeyNames().First(n => string.Equals(n, "Outlook", StringComparison.OrdinalIgnoreCase)));
+                }
             }
             Outlook = new ApplicationClass(Path.Combine(Folder, "outlook"));
             MAPIFolder blog = ((MAPIFolder)Outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Parent).Folders.Add("Blog");
@@ -105,6 +107,9 @@ namespace almeRix.Tests
             public void Dispose()
             {
                 OutlookStart.End();
+                // what follows runs as in a new process
+                App.Quitting = false;
+                App.StopProcessingFeeds = false;
             }
         }
     }

@@ -1,10 +1,10 @@
-using System;
-using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using almeRix.UI;
 using almeRix.UI.Options;
 using almeRix.UI.WelcomeWizard;
 using Xunit;
+using AppSettings = almeRix.Settings.AppSettings;
 using OptionsDialog = almeRix.UI.Options.Options;
 
 namespace almeRix.Tests
@@ -13,8 +13,6 @@ namespace almeRix.Tests
     {
         private static void LoadSettings()
         {
-            // as the start does: the settings are saved and read in the profile's folder
-            App.LoadProfiles();
             if (App.Settings == null)
             {
                 App.LoadSettings();
@@ -34,10 +32,11 @@ namespace almeRix.Tests
 
             options.ApplyAll(null);
             options.Save();
-            App.ReloadSettings();
 
-            Assert.Equal(90, App.Settings.Updating.ScheduleInterval);
-            Assert.Equal(3, App.Settings.Cleanup.OlderThanNumber);
+            string file = (string)typeof(AppSettings).GetField("appSettingsPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Settings);
+            AppSettings saved = AppSettingsSerializer.LoadSettings(file);
+            Assert.Equal(90, saved.Updating.ScheduleInterval);
+            Assert.Equal(3, saved.Cleanup.OlderThanNumber);
         }
 
         [Fact]
@@ -65,9 +64,6 @@ namespace almeRix.Tests
         public void LicenceDialogShowsTheTrialState()
         {
             LoadSettings();
-            // the runner may shadow-copy the dll alone: the dialog reads the licence text beside it
-            string built = Path.GetDirectoryName(new Uri(typeof(App).Assembly.CodeBase).LocalPath);
-            File.Copy(Path.Combine(built, "license.rtf"), App.LibraryPath() + "license.rtf", true);
             // as the start leaves it on day 12 of the evaluation
             App.frog = true;
             App.bork = false;
