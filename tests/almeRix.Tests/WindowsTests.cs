@@ -25,13 +25,15 @@ namespace almeRix.Tests
             LoadSettings();
             App.Settings.Updating.ScheduleInterval = 60;
             App.Settings.Cleanup.OlderThanNumber = 2;
-            OptionsDialog options = new OptionsDialog(null, "Updating");
-            // the cleanup page still shows 2: applying it would write 2 back
-            App.Settings.Cleanup.OlderThanNumber = 3;
-            ((Updating)options.Controls.Find("Updating", true)[0]).updownDefaultInterval.Value = 90;
+            using (OptionsDialog options = new OptionsDialog(null, "Updating"))
+            {
+                // the cleanup page still shows 2: applying it would write 2 back
+                App.Settings.Cleanup.OlderThanNumber = 3;
+                ((Updating)options.Controls.Find("Updating", true)[0]).updownDefaultInterval.Value = 90;
 
-            options.ApplyAll(null);
-            options.Save();
+                options.ApplyAll(null);
+                options.Save();
+            }
 
             string file = (string)typeof(AppSettings).GetField("appSettingsPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Settings);
             AppSettings saved = AppSettingsSerializer.LoadSettings(file);
@@ -44,19 +46,21 @@ namespace almeRix.Tests
         {
             LoadSettings();
             App.Settings.Updating.ScheduleInterval = 60;
-            WizWelcome wizard = new WizWelcome();
-            ((Step4Settings)wizard.Controls.Find("step4Settings", true)[0]).updownDefaultInterval.Value = 45;
-            Button finish = (Button)wizard.Controls.Find("btnFinish", true)[0];
-            wizard.Shown += delegate
+            using (WizWelcome wizard = new WizWelcome())
             {
-                finish.PerformClick();
-                if (wizard.DialogResult == DialogResult.None)
+                ((Step4Settings)wizard.Controls.Find("step4Settings", true)[0]).updownDefaultInterval.Value = 45;
+                Button finish = (Button)wizard.Controls.Find("btnFinish", true)[0];
+                wizard.Shown += delegate
                 {
-                    wizard.Close();
-                }
-            };
+                    finish.PerformClick();
+                    if (wizard.DialogResult == DialogResult.None)
+                    {
+                        wizard.Close();
+                    }
+                };
 
-            Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+                Assert.Equal(DialogResult.OK, wizard.ShowDialog());
+            }
             Assert.Equal(45, App.Settings.Updating.ScheduleInterval);
         }
 
