@@ -39,29 +39,39 @@ namespace almeRix.Tests
             probe.Stop();
             listener.Prefixes.Add(Root);
             listener.Start();
-            Thread thread = new Thread(delegate()
+            // answered on pool threads: a thread waiting in GetContext would outlive Close on Mono
+            listener.BeginGetContext(Answer, null);
+        }
+
+        private void Answer(IAsyncResult asked)
+        {
+            HttpListenerContext c;
+            try
             {
-                while (listener.IsListening)
-                {
-                    try
-                    {
-                        HttpListenerContext c = listener.GetContext();
-                        Action<HttpListenerContext> page;
-                        lock (requests)
-                        {
-                            requests.Add(new KeyValuePair<string, NameValueCollection>(c.Request.Url.AbsolutePath, new NameValueCollection(c.Request.Headers)));
-                            pages.TryGetValue(c.Request.Url.AbsolutePath, out page);
-                        }
-                        if (page == null)
-                            Send(c, 404, "");
-                        else
-                            page(c);
-                    }
-                    catch (Exception) { }
-                }
-            });
-            thread.IsBackground = true;
-            thread.Start();
+                c = listener.EndGetContext(asked);
+                listener.BeginGetContext(Answer, null);
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            Action<HttpListenerContext> page;
+            lock (requests)
+            {
+                requests.Add(new KeyValuePair<string, NameValueCollection>(c.Request.Url.AbsolutePath, new NameValueCollection(c.Request.Headers)));
+                pages.TryGetValue(c.Request.Url.AbsolutePath, out page);
+            }
+            try
+            {
+                if (page == null)
+                    Send(c, 404, "");
+                else
+                    page(c);
+            }
+            catch (Exception)
+            {
+                // the client went away
+            }
         }
 
         internal void Serve(string path, Action<HttpListenerContext> page)

@@ -8,19 +8,19 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Timer = System.Windows.Forms.Timer;
 using almeRix.Engine;
 using almeRix.Feeds;
 using almeRix.Feeds.Subscriptions;
 using almeRix.Net;
 using almeRix.Util;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace almeRix.Tests
 {
     /// <summary>
-    /// The subscription store, the parser, the item history and the HTML rules, each in an
-    /// application folder of its own.
+    /// The subscription store, the download's redirects, the parser, the item history and the
+    /// HTML rules, each in an application folder of its own.
     /// </summary>
     public class FeedsTests : IDisposable
     {

@@ -21,7 +21,12 @@ namespace almeRix.Tests
     /// </summary>
     public class MainUITests : IDisposable
     {
+        private static readonly FieldInfo[] statics = new[] { "mySubscriptions", "frogger", "bork", "borked" }
+            .Select(n => typeof(App).GetField(n, BindingFlags.NonPublic | BindingFlags.Static)).ToArray();
+        private readonly object[] oldStatics = statics.Select(f => f.GetValue(null)).ToArray();
+        private readonly OLProcess oldProcess = App.OutlookProcess;
         private readonly Outlook.MAPIFolder news;
+        private readonly bool oldSeparate;
         private MainUI window;
 
         public MainUITests()
@@ -30,6 +35,11 @@ namespace almeRix.Tests
             {
                 App.LoadSettings();
             }
+            // the state App.CheckFrog leaves on an activated key: a start in the trial asks for the licence first
+            App.Frogger = 0;
+            App.bork = false;
+            statics[3].SetValue(null, false);
+            oldSeparate = App.Settings.ItemsInSeparateFolders;
             Outlook.ApplicationClass outlook = new Outlook.ApplicationClass(
                 Path.Combine(Path.GetTempPath(), "almeRix-mainui-" + Guid.NewGuid().ToString("N")));
             App.OutlookProcess = new OLProcess(outlook, null);
@@ -41,6 +51,10 @@ namespace almeRix.Tests
         public void Dispose()
         {
             window.Dispose();
+            App.OutlookProcess = oldProcess;
+            App.Settings.ItemsInSeparateFolders = oldSeparate;
+            for (int i = 0; i < statics.Length; i++)
+                statics[i].SetValue(null, oldStatics[i]);
         }
 
         [Theory]

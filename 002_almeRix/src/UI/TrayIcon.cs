@@ -39,7 +39,7 @@ namespace almeRix.UI
 		protected override void Dispose( bool disposing )
 		{
 			base.Dispose( disposing );
-			InternalDispose( true );
+			InternalDispose( disposing );
 		}
 
 
