@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using System.Windows.Forms;
 using almeRix.UI;
@@ -9,20 +10,37 @@ using OptionsDialog = almeRix.UI.Options.Options;
 
 namespace almeRix.Tests
 {
-    public class WindowsTests
+    public class WindowsTests : IDisposable
     {
-        private static void LoadSettings()
+        private static readonly FieldInfo frogger = typeof(App).GetField("frogger", BindingFlags.NonPublic | BindingFlags.Static);
+        private readonly object oldFrogger = frogger.GetValue(null);
+        private readonly bool oldFrog = App.frog;
+        private readonly bool oldBork = App.bork;
+        private readonly int oldInterval;
+        private readonly int oldOlderThan;
+
+        public WindowsTests()
         {
             if (App.Settings == null)
             {
                 App.LoadSettings();
             }
+            oldInterval = App.Settings.Updating.ScheduleInterval;
+            oldOlderThan = App.Settings.Cleanup.OlderThanNumber;
+        }
+
+        public void Dispose()
+        {
+            frogger.SetValue(null, oldFrogger);
+            App.frog = oldFrog;
+            App.bork = oldBork;
+            App.Settings.Updating.ScheduleInterval = oldInterval;
+            App.Settings.Cleanup.OlderThanNumber = oldOlderThan;
         }
 
         [Fact]
         public void OptionsAppliesAndSavesOnlyTheChangedPage()
         {
-            LoadSettings();
             App.Settings.Updating.ScheduleInterval = 60;
             App.Settings.Cleanup.OlderThanNumber = 2;
             using (OptionsDialog options = new OptionsDialog(null, "Updating"))
@@ -44,7 +62,6 @@ namespace almeRix.Tests
         [Fact]
         public void WizardFinishAppliesTheSettingsStepAndReturnsOK()
         {
-            LoadSettings();
             App.Settings.Updating.ScheduleInterval = 60;
             using (WizWelcome wizard = new WizWelcome())
             {
@@ -67,7 +84,6 @@ namespace almeRix.Tests
         [Fact]
         public void LicenceDialogShowsTheTrialState()
         {
-            LoadSettings();
             // as the start leaves it on day 12 of the evaluation
             App.frog = true;
             App.bork = false;
