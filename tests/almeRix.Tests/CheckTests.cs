@@ -93,6 +93,7 @@ namespace almeRix.Tests
 
         public void Dispose()
         {
+            listener.Stop();
             listener.Close();
         }
 
@@ -212,18 +213,30 @@ namespace almeRix.Tests
             return App.MySubscriptions.GetFeedByTitle(title);
         }
 
-        /// <summary>Presses Check Now and waits until each feed has been asked for once more and is done.</summary>
+        /// <summary>
+        /// Presses Check Now and waits until each feed has been asked for once more and is done, and the server
+        /// has been quiet for a moment: when the scheduler starts, both its own pass and Check Now queue the feeds,
+        /// so a feed may be checked twice.
+        /// </summary>
         private void CheckNow(params Feed[] feeds)
         {
-            int[] asked = feeds.Select(f => server.Requests(new Uri(f.Channel.Link).AbsolutePath).Length).ToArray();
+            string[] paths = feeds.Select(f => new Uri(f.Channel.Link).AbsolutePath).ToArray();
+            int[] asked = paths.Select(p => server.Requests(p).Length).ToArray();
             bool cancel = false;
             process.btnCheckNow_Click(null, ref cancel);
             for (int i = 0; i < feeds.Length; i++)
             {
                 Feed f = feeds[i];
-                string path = new Uri(f.Channel.Link).AbsolutePath;
+                string path = paths[i];
                 FeedServer.WaitFor(() => server.Requests(path).Length > asked[i] && !f.Busy, 90);
             }
+            int seen;
+            do
+            {
+                seen = paths.Sum(p => server.Requests(p).Length);
+                Thread.Sleep(1500);
+            }
+            while (seen != paths.Sum(p => server.Requests(p).Length) || feeds.Any(f => f.Busy));
         }
 
         private Outlook.PostItem[] Posts(Feed feed)
