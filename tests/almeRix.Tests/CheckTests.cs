@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using almeRix.Engine;
 using almeRix.Feeds.Subscriptions;
 using almeRix.Settings;
 using almeRix.UI;
@@ -167,33 +166,40 @@ namespace almeRix.Tests
 
         public void Dispose()
         {
-            // the scheduler's stop, then Outlook's end, which ends the background process too
-            process.StopWorking();
-            App.Quitting = true;
-            Join(process, "feedstasksBackgroundThread");
-            Join(process, "tasksBackgroundThread");
-            Join(typeof(OLProcess).GetField("workProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(process), "smartworker");
-            if (Balloon.Available)
+            try
             {
-                // the balloon's own thread, which ends once the balloon is gone
-                Thread balloon = (Thread)Balloon.Instance.Invoke(new Func<Thread>(() => Thread.CurrentThread));
-                Balloon.DestroyInstance();
-                // Mono posts Application.ExitThread's quit to the thread of the first window made (the
-                // stand-in explorer's), so the balloon's loop never ends by itself here
-                if (!balloon.Join(2000))
-                    balloon.Abort();
-                Assert.True(balloon.Join(10000), "the balloon's thread still runs");
+                // the scheduler's stop, then Outlook's end, which ends the background process too
+                process.StopWorking();
+                App.Quitting = true;
+                Join(process, "feedstasksBackgroundThread");
+                Join(process, "tasksBackgroundThread");
+                Join(typeof(OLProcess).GetField("workProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(process), "smartworker");
+                if (Balloon.Available)
+                {
+                    // the balloon's own thread, which ends once the balloon is gone
+                    Thread balloon = (Thread)Balloon.Instance.Invoke(new Func<Thread>(() => Thread.CurrentThread));
+                    Balloon.DestroyInstance();
+                    // Mono posts Application.ExitThread's quit to the thread of the first window made (the
+                    // stand-in explorer's, this one), so the balloon's loop never ends by itself here, and the
+                    // quit waiting here would end the next dialog shown on this thread
+                    if (!balloon.Join(2000))
+                        balloon.Abort();
+                    Assert.True(balloon.Join(10000), "the balloon's thread still runs");
+                    Application.DoEvents();
+                }
+                ((Outlook._Explorer)outlook.ActiveExplorer()).Close();
             }
-            server.Dispose();
-            ((Outlook._Explorer)outlook.ActiveExplorer()).Close();
-
-            App.OutlookProcess = oldProcess;
-            App.StopProcessingFeeds = oldStop;
-            App.Quitting = oldQuitting;
-            App.Culture = oldCulture;
-            for (int i = 0; i < statics.Length; i++)
-                statics[i].SetValue(null, oldStatics[i]);
-            Directory.Delete(folder, true);
+            finally
+            {
+                server.Dispose();
+                App.OutlookProcess = oldProcess;
+                App.StopProcessingFeeds = oldStop;
+                App.Quitting = oldQuitting;
+                App.Culture = oldCulture;
+                for (int i = 0; i < statics.Length; i++)
+                    statics[i].SetValue(null, oldStatics[i]);
+                Directory.Delete(folder, true);
+            }
         }
 
         private static void Join(object owner, string thread)
@@ -385,45 +391,79 @@ namespace almeRix.Tests
     [Collection("Outlook start")]
     public class CheckFromTheStartTests
     {
-        [Fact]
-        public void CheckNowChecksTheSubscribedFeedsAsTheLicenceAllows()
+        private static readonly FieldInfo borked = typeof(App).GetField("borked", BindingFlags.NonPublic | BindingFlags.Static);
+
+        /// <summary>Starts the add-in with one feed served on 127.0.0.1, runs the job, and ends the add-in.</summary>
+        private static void WithAFeed(Action<FeedServer, Feed> job)
         {
-            FieldInfo borked = typeof(App).GetField("borked", BindingFlags.NonPublic | BindingFlags.Static);
             object wasBorked = borked.GetValue(null);
             using (FeedServer server = new FeedServer())
             {
                 server.Serve("/start", c => FeedServer.Send(c, 200, FeedServer.Rss("Started", FeedServer.Item("Hello", "s1", DateTime.Now))));
                 OutlookStart.Start();
+                int lastUpdated = App.Settings.Updating.LastUpdated;
                 SubscriptionMgr.SubscribeFeedSMART("Started", server.Root + "start", null, null, null, ivnFeedAuthenticationMode.None, null, null);
                 Feed feed = App.MySubscriptions.GetFeedByTitle("Started");
                 try
                 {
-                    OutlookStart.Button("CheckNow").Execute();
-                    FeedServer.WaitFor(() => feed.LinkInactive || (server.Requests("/start").Length > 0 && !feed.Busy), 30);
-
-                    Outlook.MAPIFolder feedFolder = App.OutlookProcess.GetFeedFolderByID(feed.EntryID, feed.StoreID);
-                    if (App.bork)
-                    {
-                        // past the trial the licence check turns the feeds off, and none is asked for
-                        Assert.True(feed.LinkInactive);
-                        Assert.Empty(server.Requests("/start"));
-                        Assert.Equal(0, feedFolder.Items.Count);
-                    }
-                    else
-                    {
-                        Assert.Equal("Hello", ((Outlook.PostItem)feedFolder.Items[1]).Subject);
-                    }
-                    // the Refresh button shows the scheduler at work
-                    Microsoft.Office.Core.CommandBarButton refresh = OutlookStart.Button(App.GetResourceString("Refresh"));
-                    FeedServer.WaitFor(() => refresh.Caption == App.GetResourceString("btnActive"), 10);
+                    job(server, feed);
                 }
                 finally
                 {
                     SubscriptionMgr.UnSubscribeFeedSMART(feed, true);
+                    // the licence check may have marked the trial's end for today: the next start begins as this one did
+                    App.Settings.Updating.LastUpdated = lastUpdated;
                     OutlookStart.End();
                     borked.SetValue(null, wasBorked);
                 }
             }
+        }
+
+        [Fact]
+        public void CheckNowChecksTheSubscribedFeedsAsTheLicenceAllows()
+        {
+            WithAFeed(delegate(FeedServer server, Feed feed)
+            {
+                OutlookStart.Button("CheckNow").Execute();
+                FeedServer.WaitFor(() => feed.LinkInactive || (server.Requests("/start").Length > 0 && !feed.Busy), 30);
+
+                Outlook.MAPIFolder feedFolder = App.OutlookProcess.GetFeedFolderByID(feed.EntryID, feed.StoreID);
+                if (App.bork)
+                {
+                    // past the trial the licence check turns the feeds off, and none is asked for
+                    Assert.True(feed.LinkInactive);
+                    Assert.Empty(server.Requests("/start"));
+                    Assert.Equal(0, feedFolder.Items.Count);
+                }
+                else
+                {
+                    Assert.Equal("Hello", ((Outlook.PostItem)feedFolder.Items[1]).Subject);
+                }
+            });
+        }
+
+        [Fact]
+        public void RefreshStartsTheSchedulerAndOffersToStopItWhileItRuns()
+        {
+            WithAFeed(delegate(FeedServer server, Feed feed)
+            {
+                Microsoft.Office.Core.CommandBarButton refresh = OutlookStart.Button(App.GetResourceString("Refresh"));
+                refresh.Execute();
+                FeedServer.WaitFor(() => refresh.Caption == App.GetResourceString("btnActive"), 15);
+
+                using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer())
+                {
+                    answer.Interval = 50;
+                    answer.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                            box.DialogResult = DialogResult.Yes;
+                    };
+                    answer.Start();
+                    refresh.Execute();
+                }
+                FeedServer.WaitFor(() => refresh.Caption == App.GetResourceString("btnStart"), 20);
+            });
         }
     }
 }
