@@ -1,6 +1,6 @@
 // Stands in for Outlook's start and exit: records the mail profile as Outlook's setup does, starts the
-// stand-in Outlook, loads the add-in by its ProgId and calls it as Outlook does, and runs the explorer
-// window until it closes. The stand-in's data folder: %OUTLOOK_STANDIN_DATA% (see ApplicationClass).
+// stand-in Outlook, loads the add-in by its ProgId and calls it as Outlook does, and runs Outlook's
+// windows until the last one closes. The stand-in's data folder: %OUTLOOK_STANDIN_DATA% (see ApplicationClass).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -41,7 +41,8 @@ namespace Host
 			explorer.Display();
 			addIn.OnStartupComplete(ref custom);
 
-			((ExplorerEvents_10_Event)explorer).Close += System.Windows.Forms.Application.ExitThread;
+			// Outlook ends when its last window, explorer or item window, closes
+			((ApplicationEvents_11_Event)outlook).Quit += System.Windows.Forms.Application.ExitThread;
 			System.Windows.Forms.Application.Run();
 
 			addIn.OnBeginShutdown(ref custom);

@@ -1,10 +1,13 @@
 // Stands in for Outlook's windows: the explorer (command bars as buttons, popups as drop-down menus,
-// the folder tree, the items of the current folder), the folder picker, and a plain item view.
+// the folder tree, the items of the current folder, which can be dragged onto a folder), the folder
+// picker, and the item window (a new post's subject and body with a Post button, else the item as text).
 // It polls the object model twice a second, so the add-in may change bars and items from any thread.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Office.Core;
@@ -15,7 +18,7 @@ namespace Microsoft.Office.Interop.Outlook
 	{
 		private readonly ExplorerClass explorer;
 		private readonly Panel bars = new Panel { Dock = DockStyle.Top, AutoSize = true };
-		private readonly TreeView tree = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false };
+		private readonly TreeView tree = new TreeView { Dock = DockStyle.Left, Width = 220, HideSelection = false, AllowDrop = true };
 		private readonly ListView list = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true };
 		private string barsShown, treeShown, itemsShown;
 
@@ -37,11 +40,25 @@ namespace Microsoft.Office.Interop.Outlook
 			};
 			list.SelectedIndexChanged += delegate { explorer.Selected = list.SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList(); };
 			list.DoubleClick += delegate { foreach (ListViewItem i in list.SelectedItems) ((PostItem)i.Tag).Display(); };
+			// items dragged onto a folder of the tree move there
+			list.ItemDrag += delegate { list.DoDragDrop(list.SelectedItems.Cast<ListViewItem>().Select(i => (PostItemClass)i.Tag).ToArray(), DragDropEffects.Move); };
+			tree.DragOver += (s, e) => e.Effect = DropFolder(e) != null ? DragDropEffects.Move : DragDropEffects.None;
+			tree.DragDrop += (s, e) =>
+			{
+				foreach (PostItemClass i in (PostItemClass[])e.Data.GetData(typeof(PostItemClass[]))) i.Move(DropFolder(e));
+			};
 			Activated += delegate { explorer.RaiseActivate(); };
 			FormClosed += delegate { explorer.RaiseClose(); };
 			Timer poll = new Timer { Interval = 500 };
 			poll.Tick += delegate { Poll(); };
 			poll.Start();
+		}
+
+		/// <summary>The folder under the dragged items, other than theirs; null when there is none.</summary>
+		private MAPIFolder DropFolder(DragEventArgs e)
+		{
+			TreeNode n = tree.GetNodeAt(tree.PointToClient(new Point(e.X, e.Y)));
+			return n != null && n.Tag != explorer.CurrentFolder && e.Data.GetDataPresent(typeof(PostItemClass[])) ? (MAPIFolder)n.Tag : null;
 		}
 
 		internal void UI(Action a)
@@ -135,11 +152,35 @@ namespace Microsoft.Office.Interop.Outlook
 			return n;
 		}
 
-		internal static void ShowText(string title, string text)
+		internal class ItemWindow : Form
 		{
-			Form f = new Form { Text = title, Width = 600, Height = 400 };
-			f.Controls.Add(new TextBox { Text = text, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill });
-			f.Show();
+			/// <summary>Given a new post, its subject and body can be written, and Post posts it and closes the window.</summary>
+			internal ItemWindow(InspectorClass inspector, string title, string text, PostItem newPost)
+			{
+				Text = title;
+				Width = 600;
+				Height = 400;
+				TextBox body = new TextBox { Text = text, Multiline = true, ReadOnly = newPost == null, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
+				Controls.Add(body);
+				if (newPost != null)
+				{
+					TextBox subject = new TextBox { Text = newPost.Subject, Dock = DockStyle.Top };
+					Button post = new Button { Text = "Post", Dock = DockStyle.Top };
+					post.Click += delegate
+					{
+						newPost.Subject = subject.Text;
+						newPost.Body = body.Text;
+						// the HTML that Outlook's editor keeps beside the text
+						newPost.HTMLBody = "<html><body><p>" + WebUtility.HtmlEncode(body.Text).Replace("\r", "").Replace("\n", "<br>") + "</p></body></html>";
+						newPost.Post();
+						Close();
+					};
+					Controls.Add(subject);
+					Controls.Add(new Label { Text = "Subject:", Dock = DockStyle.Top, AutoSize = true });
+					Controls.Add(post);
+				}
+				FormClosed += delegate { inspector.RaiseClose(); };
+			}
 		}
 
 		internal class FolderPicker : Form

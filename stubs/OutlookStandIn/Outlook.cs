@@ -30,6 +30,7 @@ namespace Microsoft.Office.Interop.Outlook
 	public delegate void InspectorsEvents_NewInspectorEventHandler(Inspector Inspector);
 	public delegate void InspectorEvents_10_CloseEventHandler();
 	public delegate void ItemsEvents_ItemAddEventHandler(object Item);
+	public delegate void ApplicationEvents_11_QuitEventHandler();
 
 	public interface Application
 	{
@@ -42,11 +43,16 @@ namespace Microsoft.Office.Interop.Outlook
 		object CreateItem(OlItemType ItemType);
 	}
 
-	public class ApplicationClass : Application
+	public interface ApplicationEvents_11_Event
+	{
+		event ApplicationEvents_11_QuitEventHandler Quit;
+	}
+
+	public class ApplicationClass : Application, ApplicationEvents_11_Event
 	{
 		private readonly NameSpace session;
 		private readonly ExplorersClass explorers;
-		private readonly InspectorsClass inspectors = new InspectorsClass();
+		private readonly InspectorsClass inspectors;
 
 		/// <summary>Starts the stand-in with one explorer on the Inbox, as Outlook starts.</summary>
 		public ApplicationClass(string dataFolder = null)
@@ -54,6 +60,7 @@ namespace Microsoft.Office.Interop.Outlook
 			session = new NameSpace(this, dataFolder ?? Environment.GetEnvironmentVariable("OUTLOOK_STANDIN_DATA")
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "OutlookStandIn"));
 			explorers = new ExplorersClass(this);
+			inspectors = new InspectorsClass(this);
 			explorers.Add(session.GetDefaultFolder(OlDefaultFolders.olFolderInbox));
 		}
 
@@ -63,10 +70,17 @@ namespace Microsoft.Office.Interop.Outlook
 		public string Version { get { return "11.0.0.0"; } }
 		public Explorer ActiveExplorer() { return explorers.Count > 0 ? explorers[explorers.Count] : null; }
 		public NameSpace GetNamespace(string Type) { return session; }
+		public event ApplicationEvents_11_QuitEventHandler Quit;
 
 		public object CreateItem(OlItemType ItemType)
 		{
-			return ItemType == OlItemType.olMailItem ? (object)new MailItem() : new PostItemClass(null);
+			return ItemType == OlItemType.olMailItem ? (object)new MailItem(this) : new PostItemClass(null);
+		}
+
+		/// <summary>Outlook ends once its last window, explorer or inspector, has closed.</summary>
+		internal void WindowClosed()
+		{
+			if (explorers.Count == 0 && inspectors.Count == 0 && Quit != null) Quit();
 		}
 	}
 
@@ -254,6 +268,7 @@ namespace Microsoft.Office.Interop.Outlook
 			if (Close != null) Close();
 			((ExplorersClass)Application.Explorers).List.Remove(this);
 			Application.Session.Flush();
+			((ApplicationClass)Application).WindowClosed();
 		}
 	}
 
@@ -273,14 +288,26 @@ namespace Microsoft.Office.Interop.Outlook
 		event InspectorsEvents_NewInspectorEventHandler NewInspector;
 	}
 
-	/// <summary>The stand-in opens no inspectors (items display in a plain window), so this stays empty.</summary>
+	/// <summary>The open item windows.</summary>
 	public class InspectorsClass : Inspectors
 	{
-		private readonly List<Inspector> list = new List<Inspector>();
-		public int Count { get { return list.Count; } }
-		public Inspector this[object Index] { get { return list[Convert.ToInt32(Index) - 1]; } }
-		public event InspectorsEvents_NewInspectorEventHandler NewInspector { add { } remove { } }
-		public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
+		internal readonly List<Inspector> List = new List<Inspector>();
+		private readonly ApplicationClass application;
+		internal InspectorsClass(ApplicationClass application) { this.application = application; }
+
+		public int Count { get { return List.Count; } }
+		public Inspector this[object Index] { get { return List[Convert.ToInt32(Index) - 1]; } }
+		public event InspectorsEvents_NewInspectorEventHandler NewInspector;
+		public IEnumerator GetEnumerator() { return List.ToArray().GetEnumerator(); }
+
+		/// <summary>Opens an inspector on the item: it joins Inspectors, NewInspector fires, then its window shows.</summary>
+		internal void Open(object item, string title, string text, PostItem newPost = null)
+		{
+			InspectorClass insp = new InspectorClass(application, item);
+			List.Add(insp);
+			if (NewInspector != null) NewInspector(insp);
+			insp.Show(title, text, newPost);
+		}
 	}
 
 	public interface _Inspector
@@ -295,4 +322,40 @@ namespace Microsoft.Office.Interop.Outlook
 	}
 
 	public interface Inspector : _Inspector, InspectorEvents_10_Event { }
+
+	/// <summary>An item window, shown in an ItemWindow.</summary>
+	public class InspectorClass : Inspector
+	{
+		private readonly ApplicationClass application;
+		private ExplorerWindow.ItemWindow window;
+
+		internal InspectorClass(ApplicationClass application, object item)
+		{
+			this.application = application;
+			CurrentItem = item;
+		}
+
+		public object CurrentItem { get; private set; }
+		public event InspectorEvents_10_CloseEventHandler Close;
+
+		void _Inspector.Close(OlInspectorClose SaveMode)
+		{
+			if (SaveMode == OlInspectorClose.olSave && CurrentItem is PostItem) ((PostItem)CurrentItem).Save();
+			if (window.InvokeRequired) window.Invoke(new Action(window.Close)); else window.Close();
+		}
+
+		internal void Show(string title, string text, PostItem newPost)
+		{
+			window = new ExplorerWindow.ItemWindow(this, title, text, newPost);
+			window.Show();
+		}
+
+		/// <summary>Raised while the inspector still counts among Inspectors, as in Outlook; then it leaves.</summary>
+		internal void RaiseClose()
+		{
+			if (Close != null) Close();
+			((InspectorsClass)application.Inspectors).List.Remove(this);
+			application.WindowClosed();
+		}
+	}
 }

@@ -188,19 +188,20 @@ namespace Microsoft.Office.Interop.Outlook
 		void Delete();
 		void Close(OlInspectorClose SaveMode);
 		void Display(object Modal = null);
+		object Move(MAPIFolder DestFldr);
 	}
 
 	[Serializable]
 	public class PostItemClass : PostItem
 	{
-		private readonly MAPIFolder folder;
+		private MAPIFolder folder;
 		internal readonly Dictionary<int, object> Props = new Dictionary<int, object>();
 
 		internal PostItemClass(MAPIFolder folder)
 		{
 			this.folder = folder;
 			MessageClass = "IPM.Post";
-			Subject = Body = "";
+			Subject = Body = HTMLBody = "";
 			CreationTime = DateTime.Now;
 			UserProperties = new UserProperties();
 		}
@@ -241,10 +242,22 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public void Close(OlInspectorClose SaveMode) { if (SaveMode == OlInspectorClose.olSave) Save(); }
 
+		/// <summary>Opens an inspector on the item: a new post's window when the item is not yet in its folder.</summary>
 		public void Display(object Modal = null)
 		{
 			UnRead = false;
-			ExplorerWindow.ShowText(Subject, string.IsNullOrEmpty(HTMLBody) ? Body : HTMLBody);
+			((InspectorsClass)folder.store.Session.Application.Inspectors).Open(this, Subject,
+				string.IsNullOrEmpty(HTMLBody) ? Body : HTMLBody, EntryID == null ? this : null);
+		}
+
+		/// <summary>Moves the item into another folder, where it gets a new id and that folder's ItemAdd fires.</summary>
+		public object Move(MAPIFolder DestFldr)
+		{
+			Delete();
+			folder = DestFldr;
+			EntryID = null;
+			Save();
+			return this;
 		}
 
 		internal bool Matches(string filter)
@@ -269,10 +282,11 @@ namespace Microsoft.Office.Interop.Outlook
 		}
 	}
 
-	/// <summary>An e-mail as the user would send it: shown in a plain window, never sent.</summary>
+	/// <summary>An e-mail as the user would send it: shown in an inspector, never sent.</summary>
 	public class MailItem
 	{
-		public MailItem() { Attachments = new Attachments(); }
+		private readonly ApplicationClass application;
+		internal MailItem(ApplicationClass application) { this.application = application; Attachments = new Attachments(); }
 		public string To { get; set; }
 		public string Subject { get; set; }
 		public string Body { get; set; }
@@ -281,7 +295,7 @@ namespace Microsoft.Office.Interop.Outlook
 
 		public void Display(object Modal = null)
 		{
-			ExplorerWindow.ShowText(Subject, "To: " + To + Environment.NewLine + "Attachments: "
+			((InspectorsClass)application.Inspectors).Open(this, Subject, "To: " + To + Environment.NewLine + "Attachments: "
 				+ string.Join(", ", Attachments.List.Select(a => a.DisplayName)) + Environment.NewLine + Environment.NewLine + Body);
 		}
 	}

@@ -39,12 +39,28 @@ namespace almeRix.Tests
             Assert.Equal(posted, Posted(subject));
         }
 
-        /// <summary>Posts a new item in the blog's folder, as the user does; returns its subject.</summary>
-        private static string AddPost()
+        [Fact]
+        public void AnItemMovedIntoTheBlogFolderIsPosted()
+        {
+            OutlookStart.Start();
+            App.Settings.Publishing.PostDraft = false;
+            string subject = AddPost(App.OutlookProcess.WorkFolder);
+
+            PostItem item = (PostItem)App.OutlookProcess.WorkFolder.Items.Find("[Subject] = '" + subject + "'");
+            item.Move(BlogFolder());
+            Assert.Equal(1, Posted(subject));
+        }
+
+        private static MAPIFolder BlogFolder()
         {
             Settings.Blog blog = (Settings.Blog)App.Settings.Publishing.Blogs[0];
-            MAPIFolder folder = App.OutlookProcess.GetFeedFolderByID(blog.FolderEntryID, blog.FolderStoreID);
-            PostItem post = (PostItem)folder.Items.Add(OlItemType.olPostItem);
+            return App.OutlookProcess.GetFeedFolderByID(blog.FolderEntryID, blog.FolderStoreID);
+        }
+
+        /// <summary>Posts a new item in the folder (the blog's when none is given), as the user does; returns its subject.</summary>
+        private static string AddPost(MAPIFolder folder = null)
+        {
+            PostItem post = (PostItem)(folder ?? BlogFolder()).Items.Add(OlItemType.olPostItem);
             post.Subject = "Post " + Guid.NewGuid().ToString("N");
             post.HTMLBody = "<html><body><p>Read <a href=\"http://127.0.0.1/post\">this</a>.</p></body></html>";
             post.Post();
