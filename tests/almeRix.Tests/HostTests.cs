@@ -149,6 +149,20 @@ namespace almeRix.Tests
             Assert.Equal(home, App.OutlookProcess.WorkFolder.EntryID);
         }
 
+        [Fact]
+        public void AnOpenItemWindowKeepsTheAddInRunningUntilItCloses()
+        {
+            OutlookStart.Start();
+            PostItem post = (PostItem)App.OutlookProcess.WorkFolder.Items.Add(OlItemType.olPostItem);
+            post.Post();
+            post.Display();
+
+            OutlookStart.Close();
+            Assert.NotNull(OLProcess.explorersWrapper);
+            ((_Inspector)OutlookStart.Outlook.Inspectors[1]).Close(OlInspectorClose.olDiscard);
+            Assert.Null(OLProcess.explorersWrapper);
+        }
+
         private static Explorer ActiveExplorer()
         {
             return OutlookStart.Outlook.ActiveExplorer();
