@@ -20,6 +20,18 @@ namespace almeRix.UI.Options
 namespace almeRix.UI
 {
 	/// <summary>
+	/// Enumeration of the possible modes the top panel can display. Used to determine last mode as well.
+	/// </summary>
+	internal enum TopPanelModeEnum
+	{
+		Default,
+		Twitter,
+		TagCloud
+	}
+}
+namespace almeRix.UI
+{
+	/// <summary>
 	/// None is declared last, so it equals 3 rather than zero, and an unassigned Mode reads as
 	/// TimeLine.
 	/// </summary>
