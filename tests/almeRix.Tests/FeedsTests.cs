@@ -3,10 +3,8 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using almeRix.Engine;
 using almeRix.Feeds;
@@ -169,29 +167,20 @@ namespace almeRix.Tests
         [Fact]
         public void RedirectsAreFollowedAndOnlyAMovedFeedChangesItsAddress()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string root = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            HttpListener server = new HttpListener();
-            server.Prefixes.Add(root);
-            server.Start();
-            new Thread(delegate()
+            // answered on pool threads: a thread waiting in GetContext would outlive Close on Mono
+            FeedServer server = new FeedServer();
+            string root = server.Root;
+            Action<HttpListenerContext> page = delegate(HttpListenerContext c)
             {
-                while (server.IsListening)
-                {
-                    try
-                    {
-                        HttpListenerContext c = server.GetContext();
-                        string path = c.Request.Url.AbsolutePath;
-                        c.Response.StatusCode = path == "/moved" ? 301 : path == "/temp" ? 302 : 200;
-                        if (c.Response.StatusCode != 200)
-                            c.Response.Headers["Location"] = "/feed";
-                        c.Response.Close(Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel/></rss>"), false);
-                    }
-                    catch (Exception) { }
-                }
-            }).Start();
+                string path = c.Request.Url.AbsolutePath;
+                c.Response.StatusCode = path == "/moved" ? 301 : path == "/temp" ? 302 : 200;
+                if (c.Response.StatusCode != 200)
+                    c.Response.Headers["Location"] = "/feed";
+                c.Response.Close(Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel/></rss>"), false);
+            };
+            server.Serve("/moved", page);
+            server.Serve("/temp", page);
+            server.Serve("/feed", page);
             App.StopProcessingFeeds = false;
             FeedResponse response;
             try
@@ -212,7 +201,7 @@ namespace almeRix.Tests
             }
             finally
             {
-                server.Close();
+                server.Dispose();
             }
         }
 
