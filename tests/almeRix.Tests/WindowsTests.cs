@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using almeRix.UI;
@@ -43,6 +44,9 @@ namespace almeRix.Tests
         {
             App.Settings.Updating.ScheduleInterval = 60;
             App.Settings.Cleanup.OlderThanNumber = 2;
+            string file = (string)typeof(AppSettings).GetField("appSettingsPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Settings);
+            // the mail profile's folder, which the add-in's start makes (App.LoadProfiles) before the settings are saved there
+            Directory.CreateDirectory(Path.GetDirectoryName(file.Replace('\\', Path.DirectorySeparatorChar)));
             using (OptionsDialog options = new OptionsDialog(null, "Updating"))
             {
                 // the cleanup page still shows 2: applying it would write 2 back
@@ -53,7 +57,6 @@ namespace almeRix.Tests
                 options.Save();
             }
 
-            string file = (string)typeof(AppSettings).GetField("appSettingsPath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(App.Settings);
             AppSettings saved = AppSettingsSerializer.LoadSettings(file);
             Assert.Equal(90, saved.Updating.ScheduleInterval);
             Assert.Equal(3, saved.Cleanup.OlderThanNumber);
