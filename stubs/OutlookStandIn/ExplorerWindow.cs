@@ -154,9 +154,10 @@ namespace Microsoft.Office.Interop.Outlook
 
 		internal class ItemWindow : Form
 		{
-			/// <summary>Given a new post, its subject and body can be written, and Post posts it and closes the window.</summary>
-			internal ItemWindow(InspectorClass inspector, string title, string text, PostItem newPost)
+			/// <summary>For a post not yet in its folder, its subject and body can be written, and Post posts it and closes the window.</summary>
+			internal ItemWindow(InspectorClass inspector, string title, string text)
 			{
+				PostItem newPost = inspector.CurrentItem is PostItem && ((PostItem)inspector.CurrentItem).EntryID == null ? (PostItem)inspector.CurrentItem : null;
 				Text = title;
 				Width = 600;
 				Height = 400;

@@ -301,12 +301,12 @@ namespace Microsoft.Office.Interop.Outlook
 		public IEnumerator GetEnumerator() { return List.ToArray().GetEnumerator(); }
 
 		/// <summary>Opens an inspector on the item: it joins Inspectors, NewInspector fires, then its window shows.</summary>
-		internal void Open(object item, string title, string text, PostItem newPost = null)
+		internal void Open(object item, string title, string text)
 		{
 			InspectorClass insp = new InspectorClass(application, item);
 			List.Add(insp);
 			if (NewInspector != null) NewInspector(insp);
-			insp.Show(title, text, newPost);
+			insp.Show(title, text);
 		}
 	}
 
@@ -344,9 +344,9 @@ namespace Microsoft.Office.Interop.Outlook
 			if (window.InvokeRequired) window.Invoke(new Action(window.Close)); else window.Close();
 		}
 
-		internal void Show(string title, string text, PostItem newPost)
+		internal void Show(string title, string text)
 		{
-			window = new ExplorerWindow.ItemWindow(this, title, text, newPost);
+			window = new ExplorerWindow.ItemWindow(this, title, text);
 			window.Show();
 		}
 

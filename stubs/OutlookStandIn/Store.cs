@@ -246,8 +246,7 @@ namespace Microsoft.Office.Interop.Outlook
 		public void Display(object Modal = null)
 		{
 			UnRead = false;
-			((InspectorsClass)folder.store.Session.Application.Inspectors).Open(this, Subject,
-				string.IsNullOrEmpty(HTMLBody) ? Body : HTMLBody, EntryID == null ? this : null);
+			((InspectorsClass)folder.store.Session.Application.Inspectors).Open(this, Subject, string.IsNullOrEmpty(HTMLBody) ? Body : HTMLBody);
 		}
 
 		/// <summary>Moves the item into another folder, where it gets a new id and that folder's ItemAdd fires.</summary>
