@@ -38,12 +38,12 @@ namespace almeRix.Engine
 
                         if (App.Settings.Cleanup.AutoCleanup == true)
                         {
-                            // The counters go up by 100 per roughly one-second pass, not 1000, so
-                            // the 60000 limit is reached after about 600 passes (10 minutes) and
-                            // the 3600000 limit after about 36000 passes (10 hours), not the 1
-                            // minute and 60 minutes the comments say.
-                            cleanupIterationTime = cleanupIterationTime + 100;
-                            backgroundTasksIterationTime = backgroundTasksIterationTime + 100;
+                            // The counters go up by 1000 per roughly one-second pass, so
+                            // the 60000 limit is reached after about 60 passes (1 minute) and
+                            // the 3600000 limit after about 3600 passes (60 minutes), as the
+                            // comments say.
+                            cleanupIterationTime = cleanupIterationTime + 1000;
+                            backgroundTasksIterationTime = backgroundTasksIterationTime + 1000;
 
                             if (stopping == true)
                             {
