@@ -238,11 +238,16 @@ namespace almeRix.Engine
                 {
                     return;
                 }
+                // An age of 0 means nothing is deleted, as in the scan-all path.
+                if (App.Settings.Cleanup.OlderThanNumber == 0)
+                {
+                    return;
+                }
                 string filter;
                 if (App.Settings.Cleanup.UsePublicationDate == false)
                 {
-                    // If OlderThanNumber is 0, DeleteBeforeDate returns the present time, so this
-                    // filter matches every item created before now.
+                    // An age of 0 has returned above; with an unknown unit DeleteBeforeDate
+                    // returns the present time, so this filter matches every item created before now.
                     filter = "[creationtime] < '" + DeleteBeforeDate().ToString("f") + "'";
                 }
                 else
