@@ -410,7 +410,7 @@ namespace almeRix.Feeds.Subscriptions
 											break;
 
 										// this is OK; it's the same feed link
-										if (duplicate.Channel.Link == lvi.SubItems[1].Text)
+										if (duplicate != null && duplicate.Channel.Link == lvi.SubItems[1].Text)
 										{
 											sameFeed = true;
 											break;
@@ -452,7 +452,7 @@ namespace almeRix.Feeds.Subscriptions
 							feed.CheckDescriptionChanged = App.Settings.Updating.DupMatchDescription;
 							// Columns 3 to 5 hold the user name, password and authentication mode.
 							// An unparsable mode falls back to None.
-							if (!IsImport && lvi.SubItems.Count > 2) 
+							if (!IsImport && lvi.SubItems.Count > 5) 
 							{
 								ivnFeedAuthenticationMode mode = ivnFeedAuthenticationMode.None;
 								string uid=lvi.SubItems[3].Text;
