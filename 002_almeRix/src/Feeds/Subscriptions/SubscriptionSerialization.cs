@@ -26,12 +26,19 @@ namespace almeRix.Feeds.Subscriptions
 				// Makes sure the app folder exists before the file is created in it.
 				App.CreateAppFolder();
 
-				// write the file
-				fwriter = File.CreateText(filePath);
+				// write to a temporary file first so the existing file stays intact on failure
+				string tempPath = filePath + ".tmp";
+				fwriter = File.CreateText(tempPath);
 
 				// serialize a subscription onto the stream
 				XmlSerializer  serializer = new XmlSerializer(typeof(Subscriptions));
 				serializer.Serialize(fwriter, subscriptions);
+				fwriter.Close();
+				fwriter = null;
+
+				// replace the target file only after the write completed
+				File.Copy(tempPath, filePath, true);
+				File.Delete(tempPath);
 			} 
             catch (XmlException xe)
 			{
