@@ -115,8 +115,7 @@ namespace almeRix
 
 		internal Microsoft.Office.Interop.Outlook.Inspector GetInspectorByID(int id) 
 		{ 
-			// The static inspectors field is never assigned here, so this lookup relies on it
-			// having been set somewhere else first.
+			// Looks up the inspector in Outlook's Inspectors collection, which the constructor keeps.
 			return inspectors[id]; 
 		} 
 
