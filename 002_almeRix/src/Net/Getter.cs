@@ -446,11 +446,13 @@ namespace almeRix.Net
 					
 					if (xml != null)
 					{
-						// The text was decoded as UTF-8 (or by its byte order mark). Here it is
-						// turned back into UTF-8 bytes and decoded with the declared encoding;
-						// this gives the same text only when the declared encoding is UTF-8.
-						byte[] utf8Bytes = System.Text.Encoding.UTF8.GetBytes(xml);
-						xml = encoding.GetString(utf8Bytes);
+						// The text was decoded as UTF-8 (or by its byte order mark). Here the
+						// file is read again with the declared encoding; a byte order mark in
+						// the file still takes precedence.
+						using (StreamReader declaredReader = new StreamReader(uri.LocalPath, encoding, detectEncodingFromByteOrderMarks:true))
+						{
+							xml = declaredReader.ReadToEnd();
+						}
 					}
 					else
 					{
