@@ -271,7 +271,7 @@ namespace almeRix.Net
                     f.LinkInvalid = false;
                     res.Advice = ivnHTTPContentRequestAdvice.OK;
                     res.ErrorMessage = "";
-                    return new FileStream(uri.LocalPath, FileMode.Open);
+                    return new FileStream(uri.LocalPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 }
                 else
                 {
@@ -348,6 +348,11 @@ namespace almeRix.Net
             // 3xx response still in faultyResponse.
             while (retry < retryLimit)
             {
+                if (faultyResponse != null)
+                {
+                    faultyResponse.Close();
+                    faultyResponse = null;
+                }
                 // preprocess url
                 Uri uri = preProcessUrl(f, res);
                 theFullUrl = uri.AbsoluteUri;
@@ -665,6 +670,7 @@ namespace almeRix.Net
                         // A 300 with a Location is followed like a temporary redirect.
                         // Channel.Link is not changed, and the code recorded is 302.
                         f.Temp3xxLocation = s2;
+                        f.Temp307Location = "";
                         retry++;
                         f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Found;
                         continue;
@@ -679,6 +685,7 @@ namespace almeRix.Net
                         if (s2 != "" && !App.Invalid301Behavior)
                         {
                             f.Temp3xxLocation = s2;
+                            f.Temp307Location = "";
                             f.Channel.Link = s2;
                             f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Moved;
                             retry++;
@@ -716,6 +723,7 @@ namespace almeRix.Net
                                 // A 302 target is temporary: only Temp3xxLocation changes, not
                                 // Channel.Link.
                                 f.Temp3xxLocation = s2;
+                                f.Temp307Location = "";
                                 retry++;
                                 f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Found;
                                 continue;
@@ -736,6 +744,7 @@ namespace almeRix.Net
                         if (s2 != "")
                         {
                             f.Temp3xxLocation = s2;
+                            f.Temp307Location = "";
                             retry++;
                             f.LastHTTPStatusCodeInt = (int)HttpStatusCode.SeeOther;
                             continue;
@@ -1563,6 +1572,7 @@ namespace almeRix.Net
                                 return null;
                             }
                             f.Temp3xxLocation = s2;
+                            f.Temp307Location = "";
                             retry++;
                             f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Found;
                             continue;
@@ -1574,6 +1584,7 @@ namespace almeRix.Net
                             {
                                 s2 = new Uri(uri, s2).AbsoluteUri;
                                 f.Temp3xxLocation = s2;
+                                f.Temp307Location = "";
                                 f.Channel.Link = s2;
                                 f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Moved;
                                 retry++;
@@ -1608,6 +1619,7 @@ namespace almeRix.Net
                                 if (s2 != "")
                                 {
                                     f.Temp3xxLocation = s2;
+                                    f.Temp307Location = "";
                                     retry++;
                                     f.LastHTTPStatusCodeInt = (int)HttpStatusCode.Found;
                                     continue;
@@ -1626,6 +1638,7 @@ namespace almeRix.Net
                             if (s2 != "")
                             {
                                 f.Temp3xxLocation = s2;
+                                f.Temp307Location = "";
                                 retry++;
                                 f.LastHTTPStatusCodeInt = (int)HttpStatusCode.SeeOther;
                                 continue;
@@ -2039,6 +2052,13 @@ namespace almeRix.Net
             {
                 // Other failures are logged, and null is returned with res as it was.
                 SimpleLogger.Log("Error reading xml response for '" + theFullUrl + "' due to: " + ex.Message, ex.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
+            }
+            finally
+            {
+                if (faultyResponse != null)
+                {
+                    faultyResponse.Close();
+                }
             }
             return null;
         }
