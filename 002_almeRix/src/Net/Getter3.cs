@@ -206,7 +206,7 @@ namespace almeRix.Net
 					res.Advice = ivnHTTPContentRequestAdvice.OK;
 					res.ErrorMessage = "";
 
-					retVal = new System.IO.FileStream(uri.LocalPath, System.IO.FileMode.Open);
+					retVal = new System.IO.FileStream(uri.LocalPath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 				}
 				else
 				{
@@ -664,6 +664,7 @@ namespace almeRix.Net
 				return null;
 			}
 
+			res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 			return null;
 		}
 
@@ -690,6 +691,7 @@ namespace almeRix.Net
 					if (redirectTo != "")
 					{
 						f.Temp3xxLocation = redirectTo;
+						f.Temp307Location = "";
 						f.LastHTTPStatusCodeInt = 302;
 						return false;
 					}
@@ -740,6 +742,7 @@ namespace almeRix.Net
 					if (redirectTo != "" && !App.Invalid301Behavior)
 					{
 						f.Temp3xxLocation = redirectTo;
+						f.Temp307Location = "";
 						// Only a 301 rewrites the feed's stored link; other redirects are stored
 						// as temporary targets.
 						f.Channel.Link = redirectTo;
@@ -768,6 +771,7 @@ namespace almeRix.Net
 					if(redirectTo != "")
 					{
 						f.Temp3xxLocation = redirectTo;
+						f.Temp307Location = "";
 						f.LastHTTPStatusCodeInt = 302;
 						return false;
 					}
@@ -786,6 +790,7 @@ namespace almeRix.Net
 					if (redirectTo != "")
 					{
 						f.Temp3xxLocation = redirectTo;
+						f.Temp307Location = "";
 						f.LastHTTPStatusCodeInt = 303;
 						return false;
 					}
