@@ -33,9 +33,11 @@ namespace almeRix.Net
             }
             catch (Exception err)
             {
-                // A corrupt or truncated stream is logged and not rethrown, so the caller gets
-                // whatever bytes were unpacked before the failure.
+                // A corrupt or truncated stream is logged and rethrown, so the caller never
+                // receives partial content as if it were complete.
                 SimpleLogger.Log("Error decompressing gzip content: " + err.Message, err.StackTrace, SimpleLogger.LogMessageTypes.WARNING);
+                s.Close();
+                throw;
             }
 
             // Closing the gzip stream also closes the underlying stream passed in as sm.
