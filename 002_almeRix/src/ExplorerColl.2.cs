@@ -27,7 +27,7 @@ namespace almeRix
 		}
 
 		/// <summary>
-		/// The wrapper goes into InnerList, so OnInsert, which takes only explorers, is not asked.
+		/// Wraps the explorer and keeps the wrapper in InnerList.
 		/// </summary>
 		private void OnNewExplorer(Explorer exp)
 		{

@@ -36,7 +36,7 @@ namespace almeRix
 
 		/// <summary>
 		/// Called before each item added to this collection.
-		/// Prevents an object of type other than Microsoft.Office.Interop.Outlook.Explorer to be added to this collection.
+		/// Prevents an object of type other than ExplorerWrap to be added to this collection.
 		/// </summary>
 		/// <param name="index"></param>
 		/// <param name="value"></param>
@@ -48,7 +48,7 @@ namespace almeRix
 
 			SimpleLogger.Log("OnInsert", "ExplorerColl", SimpleLogger.LogMessageTypes.INFO);
 
-			if (!(value is Microsoft.Office.Interop.Outlook.Explorer))
+			if (!(value is ExplorerWrap))
 			{
 				throw new Exception("Invalid object type");
 			}
@@ -66,7 +66,7 @@ namespace almeRix
 
 			SimpleLogger.Log("OnSet", "ExplorerColl", SimpleLogger.LogMessageTypes.INFO);
 
-			if (!(newValue is Microsoft.Office.Interop.Outlook.Explorer))
+			if (!(newValue is ExplorerWrap))
 			{
 				throw new Exception("Invalid object type");
 			}

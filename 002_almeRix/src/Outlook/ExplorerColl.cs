@@ -38,9 +38,9 @@ namespace almeRix.Outlook
 
 			SimpleLogger.Log("OnInsert", "ExplorerColl", SimpleLogger.LogMessageTypes.INFO);
 
-			// Only Outlook Explorer objects may be stored, yet the loops below cast entries to
+			// Only explorer wrappers may be stored, matching the loops below that cast entries to
 			// ExplorerWrap.
-			if (!(value is Microsoft.Office.Interop.Outlook.Explorer))
+			if (!(value is ExplorerWrap))
 				throw new Exception("Invalid object type");
 		}
 
@@ -50,7 +50,7 @@ namespace almeRix.Outlook
 
 			SimpleLogger.Log("OnSet", "ExplorerColl", SimpleLogger.LogMessageTypes.INFO);
 
-			if (!(newValue is Microsoft.Office.Interop.Outlook.Explorer))
+			if (!(newValue is ExplorerWrap))
 				throw new Exception("Invalid object type");
 		}
 
@@ -89,7 +89,7 @@ namespace almeRix.Outlook
 		}
 
 		/// <summary>
-		/// Every error, including a bad cast from a stored Explorer, is logged per entry and the
+		/// Every error is logged per entry and the
 		/// loop carries on; an outer failure is swallowed.
 		/// </summary>
 		internal void ResetPublishingButtons()
