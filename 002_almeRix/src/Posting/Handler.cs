@@ -48,6 +48,7 @@ namespace almeRix.Posting
         /// </summary>
         internal void items_ItemAdd(object o)
         {
+            if (!(o is PostItem)) return;
             SimpleLogger.Log("Post Item added: " + ((PostItem)o).Subject, "Posting.Handler.Items_ItemAdd", SimpleLogger.LogMessageTypes.INFO);
             if (App.Settings.Publishing.PostDraft)
             {
@@ -153,9 +154,11 @@ namespace almeRix.Posting
                 {
                     plugin.BlogItem(postItem.Subject, "http://foo.com", htmlBody, false);
                 }
-                // Assumes the Published user property already exists; if it is missing the indexer
-                // yields null, this throws, and the error is logged below.
-                postItem.UserProperties["Published"].Value = true;
+                // If the Published user property is missing the indexer yields null, so it is
+                // added before being set.
+                UserProperty publishedProperty = postItem.UserProperties["Published"] ??
+                    postItem.UserProperties.Add("Published", OlUserPropertyType.olYesNo, true, Missing.Value);
+                publishedProperty.Value = true;
                 postItem.Save();
             }
             catch (Exception ex)
