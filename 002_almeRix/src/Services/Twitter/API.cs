@@ -15,13 +15,14 @@ namespace almeRix.Services.Twitter
 	internal class API
 	{
 		/// <summary>
-		/// The tables are static, so a second constructor call repeats Hashtable.Add with existing
-		/// keys, which throws ArgumentException.
+		/// The tables are static, so they are filled only while they are still empty.
 		/// </summary>
 		internal API()
 		{
-			SetupTwitterTimeLineFeeds();
-			SetupTwitterDirectMessageFeeds();
+			if (_timeLineFeeds.Count == 0)
+				SetupTwitterTimeLineFeeds();
+			if (_directMessageFeeds.Count == 0)
+				SetupTwitterDirectMessageFeeds();
 		}
 
 		private static readonly Hashtable _timeLineFeeds = new Hashtable();
