@@ -56,6 +56,11 @@ namespace almeRix.Services.Twitter
 					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 					return null;
 				}
+				f.LastError = "An error occurred while updating the feed." + wex.Message;
+				f.FeedIcon = (int)FeedIcons.Error;
+				res.StatusCode = webResponse.StatusCode;
+				res.StatusDescription = webResponse.StatusDescription;
+				res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 				SetHTTPStatus(f, res, webResponse.StatusCode, webResponse.StatusDescription);
 				return null;
 			}
