@@ -25,9 +25,9 @@ namespace almeRix.Services.Twitter
 		public string UpdateStatus(ResponseFormat reponse_format, string tweet_message, string optionalparameters)
 		{
 			if (String.IsNullOrEmpty(tweet_message)) throw new ArgumentNullException(tweet_message, "The status message cannot be null");
-			// The message is concatenated without URL encoding, and optionalparameters must begin
+			// The message is URL encoded before concatenation, and optionalparameters must begin
 			// with "&" to form a valid request body.
-			return OAuth.ResponseString(OAuth.oAuthWebRequest(oAuthTwitter.Method.POST, "https://api.twitter.com/1/statuses/update." + reponse_format.ToString().ToLower() + "", "status=" + tweet_message + optionalparameters));
+			return OAuth.ResponseString(OAuth.oAuthWebRequest(oAuthTwitter.Method.POST, "https://api.twitter.com/1/statuses/update." + reponse_format.ToString().ToLower() + "", "status=" + Uri.EscapeDataString(tweet_message) + optionalparameters));
 		}
 		
 		public string Destroy_By_Id(ResponseFormat response_format, string statusid, string optionalparameters)
