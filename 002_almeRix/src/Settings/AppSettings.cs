@@ -228,18 +228,18 @@ namespace almeRix.Settings
         }
 
         /// <summary>
-        /// The getter and setter of this property both use the backup path field.
+        /// The getter and setter of this property both use the settings path field.
         /// </summary>
         [XmlIgnore()]
         internal string AppSettingsPath
         {
             get
             {
-                return this.appSettingsBackupPath;
+                return this.appSettingsPath;
             }
             set
             {
-                this.appSettingsBackupPath = value;
+                this.appSettingsPath = value;
             }
         }
 
@@ -912,16 +912,16 @@ namespace almeRix.Settings
                 TimeSpan end;
                 TimeSpan now;
 
-                // The start time is not converted to local time but the end time is, so the two
-                // ends of the window are compared in different time zones.
-                start = Utility.ReadDateTimeUTC(this.AutoCleanStartTime).TimeOfDay;
+                // Both ends of the window are converted to local time, so they are compared in
+                // the same time zone.
+                start = Utility.ReadDateTimeUTC(this.AutoCleanStartTime).ToLocalTime().TimeOfDay;
                 end = Utility.ReadDateTimeUTC(this.AutoCleanEndTime).ToLocalTime().TimeOfDay;
                 now = DateTime.Now.TimeOfDay;
-                // Handles a window that wraps past midnight, for example 22:00 to 02:00. Only
-                // times after the start count, so 01:00 falls outside.
+                // Handles a window that wraps past midnight, for example 22:00 to 02:00. Times
+                // after the start or before the end count, so 01:00 falls inside.
                 if (start > end)
                 {
-                    if (now > start)
+                    if ((now > start) || (now < end))
                         started = true;
                 }
                 else
