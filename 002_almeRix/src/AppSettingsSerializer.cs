@@ -8,8 +8,8 @@ namespace almeRix
 {
 	/// <summary>
 	/// Reads and writes the application-wide settings as XML. The three serializer classes in this
-	/// file share one pattern: saving swallows and logs every failure, while loading lets failures
-	/// reach the caller.
+	/// file share one pattern: saving and loading let failures reach the caller, and saving logs
+	/// them first.
 	/// </summary>
 	internal class AppSettingsSerializer
 	{
@@ -18,9 +18,9 @@ namespace almeRix
         }
 
         /// <summary>
-        /// Never throws: XML and I/O errors are only logged, so callers learn of a failed write
-        /// only by checking the file afterwards. File.CreateText truncates an existing file, so a
-        /// failure partway through can leave a partial file behind.
+        /// XML and I/O errors are logged and passed on, so the caller can restore its backup.
+        /// File.CreateText truncates an existing file, so a failure partway through can leave a
+        /// partial file behind.
         /// </summary>
         internal static void PersistSettings(AppSettings settings, string filePath)
 		{
@@ -39,10 +39,12 @@ namespace almeRix
 			catch(System.Xml.XmlException sxe)
 			{
                 SimpleLogger.Log(sxe.Message);
+                throw;
 			}
 			catch(Exception e)
 			{
                 SimpleLogger.Log(e.Message);
+                throw;
 			}
 			finally
 			{
@@ -82,7 +84,7 @@ namespace almeRix
         }
 
         /// <summary>
-        /// Per-profile settings are saved the same way as AppSettings: failures are logged and not
+        /// Per-profile settings are saved the same way as AppSettings: failures are logged and
         /// rethrown.
         /// </summary>
         internal static void PersistSettings(ProfileSettings settings, string filePath)
@@ -100,10 +102,12 @@ namespace almeRix
             catch (System.Xml.XmlException sxe)
             {
                 SimpleLogger.Log(sxe.Message);
+                throw;
             }
             catch (Exception e)
             {
                 SimpleLogger.Log(e.Message);
+                throw;
             }
             finally
             {
@@ -143,7 +147,7 @@ namespace almeRix
         }
 
         /// <summary>
-        /// Same save contract as the other serializers: any failure is logged and swallowed.
+        /// Same save contract as the other serializers: any failure is logged and rethrown.
         /// </summary>
         internal static void PersistSettings(DatabaseSettings settings, string filePath)
         {
@@ -159,10 +163,12 @@ namespace almeRix
             catch (System.Xml.XmlException sxe)
             {
                 SimpleLogger.Log(sxe.Message);
+                throw;
             }
             catch (Exception e)
             {
                 SimpleLogger.Log(e.Message);
+                throw;
             }
             finally
             {

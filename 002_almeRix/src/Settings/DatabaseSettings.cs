@@ -37,12 +37,13 @@ namespace almeRix.Settings
 
 		/// <summary>
 		/// Saves with a backup copy. The current file is copied to the backup, deleted, and then
-		/// rewritten. If writing fails and no file is left, the backup is copied back. The backup
-		/// is removed once a write succeeds.
+		/// rewritten. If writing fails, the backup is copied back and the error is passed on to the
+		/// caller. The backup is removed once a write succeeds.
 		/// </summary>
 		public void Save()
 		{
 			bool bOK = false;
+			Exception saveError = null;
 
 			// prevent multiple threads from accessing settings file at same time
 			lock (padlock) {
@@ -88,8 +89,9 @@ namespace almeRix.Settings
 					bOK = true;
 
 				}
-				catch (Exception )
+				catch (Exception saveExc)
 				{
+					saveError = saveExc;
 					bOK = false;
 				}
 
@@ -99,8 +101,8 @@ namespace almeRix.Settings
 				{
 					try
 					{
-						// check if settings were correctly saved
-						if (!File.Exists(DatabaseSettingsPath) && File.Exists(DatabaseSettingsBackupPath))
+						// settings were not correctly saved, so put the backup back over any partial file
+						if (File.Exists(DatabaseSettingsBackupPath))
 						{
 							File.Copy(DatabaseSettingsBackupPath, DatabaseSettingsPath, true);
 							File.Delete(DatabaseSettingsBackupPath);
@@ -119,6 +121,8 @@ namespace almeRix.Settings
 
 				}
 
+				if (saveError != null)
+					throw saveError;
 
 			}
 	}
