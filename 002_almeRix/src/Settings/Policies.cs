@@ -135,9 +135,9 @@ namespace almeRix.Settings
         {
             try
             {
-                Microsoft.Win32.RegistryKey clsid = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\PrideTia\almeRix");
-                // The value is written only when the per-user application key already exists, so
-                // on a profile without that key the flag is never recorded.
+                Microsoft.Win32.RegistryKey clsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PrideTia\almeRix");
+                // The per-user application key is created when it does not exist yet, so the flag
+                // is recorded on every profile.
                 if (clsid != null)
                 {
                     Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PrideTia\almeRix");
