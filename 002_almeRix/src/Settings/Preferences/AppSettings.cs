@@ -523,9 +523,9 @@ namespace almeRix.Settings.Preferences
 					//we have an error and a backup exists, restore backup
 					if (!errorOccurred)
 					{
-						// Restore only when the write left no main file; if a partial file exists
-						// the backup is kept and the else branch logs instead.
-						if (!File.Exists(appSettingsPath) && File.Exists(appSettingsBackupPath))
+						// Restore whenever a backup exists; a partial main file left by the
+						// failed write is overwritten by the copy.
+						if (File.Exists(appSettingsBackupPath))
 						{
 							File.Copy(appSettingsBackupPath, appSettingsPath, true);
 							File.Delete(appSettingsBackupPath);
