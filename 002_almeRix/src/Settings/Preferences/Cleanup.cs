@@ -142,8 +142,8 @@ namespace almeRix.Settings.Preferences
 		/// <summary>
 		/// Tells whether now lies inside the cleanup window. Start and end are parsed as UTC and
 		/// converted to local time of day. A start later than the end is treated as a window
-		/// crossing midnight, yet only the part after the start counts: start 22:00, end 02:00
-		/// gives true at 23:00 but false at 01:00. Both bounds are exclusive, and any parse failure
+		/// crossing midnight: start 22:00, end 02:00
+		/// gives true at 23:00 and at 01:00. Both bounds are exclusive, and any parse failure
 		/// returns false.
 		/// </summary>
 		public bool IsScheduleStarted()
@@ -158,7 +158,7 @@ namespace almeRix.Settings.Preferences
 
 				if (startTime > endTime)
 				{
-					if (nowTime > startTime) result = true;
+					if (nowTime > startTime || nowTime < endTime) result = true;
 				}
 				else
 				{
