@@ -59,8 +59,8 @@ namespace almeRix.UI
 					return (long.Parse(a)).CompareTo(long.Parse(b));
 				case SortTypes.SortDate:
 					// An empty date sorts before any other value, checked before parsing; when
-					// both are empty the result is -1.
-					if (a=="") return -1; else if (b=="") return 1;
+					// both are empty the result is 0.
+					if (a=="" && b=="") return 0; else if (a=="") return -1; else if (b=="") return 1;
 					return (DateTime.Parse(a)).CompareTo(DateTime.Parse(b));
 			}
 			return 0;
