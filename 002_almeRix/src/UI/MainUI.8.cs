@@ -161,6 +161,8 @@ namespace almeRix.UI
 			}
 			catch (Exception e)
 			{
+				// Renable redrawing
+				lvFeeds.EndUpdate();
 				SimpleLogger.Log("Couldn't read subscriptions due to: " + e.Message, e.StackTrace, SimpleLogger.LogMessageTypes.ERROR);
 			}
 			
