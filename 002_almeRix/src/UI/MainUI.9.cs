@@ -124,14 +124,18 @@ namespace almeRix.UI
 			// stored height.
 			if (this.panelTabs.Height == 0)
 			{
+				if (App.Settings.TabsHeight == 0)
+				{
+					App.Settings.TabsHeight = 232;
+				}
 				this.panelTabs.Height = App.Settings.TabsHeight;
 				App.Settings.TabsHidden = false;
 				App.Settings.TabsHeight = this.panelTabs.Height;
 			}
 			else
 			{
-				// The stored height is overwritten with zero here, so the next show relies on the
-				// stored value being nonzero.
+				// The stored height is overwritten with zero here, so the next show falls back to
+				// 232 when the stored value is zero.
 				this.panelTabs.Height = 0;
 				App.Settings.TabsHidden = true;
 				App.Settings.TabsHeight = this.panelTabs.Height;
