@@ -839,11 +839,11 @@ namespace almeRix.UI.Options {
 		private void numStartupInterval_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {
 			try {
 				// Convert.ToInt32 throws for any character that is not a digit, and the catch then
-				// swallows that key.
+				// swallows that key unless it is Backspace.
 				Convert.ToInt32(e.KeyChar.ToString());
 				this.OnDirty();
 			} catch {
-				e.Handled = true;
+				e.Handled = e.KeyChar != '\b';
 			}
 		}
 
@@ -852,7 +852,7 @@ namespace almeRix.UI.Options {
 				Convert.ToInt32(e.KeyChar.ToString());
 				this.OnDirty();
 			} catch {
-				e.Handled = true;
+				e.Handled = e.KeyChar != '\b';
 			}
 		}
 
@@ -863,7 +863,7 @@ namespace almeRix.UI.Options {
 				this.OnDirty();
 				Convert.ToInt32(e.KeyChar.ToString());
 			} catch {
-				e.Handled = true;
+				e.Handled = e.KeyChar != '\b';
 			}
 		}
 

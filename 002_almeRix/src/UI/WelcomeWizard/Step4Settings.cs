@@ -425,15 +425,15 @@ namespace almeRix.UI.WelcomeWizard
         {
             try
             {
-                // Convert.ToInt32 throws for any key that is not a digit, and that includes
-                // Backspace and minus. Those keys are swallowed below, while a digit marks the
+                // Convert.ToInt32 throws for any key that is not a digit. Such keys other than
+                // Backspace, minus among them, are swallowed below, while a digit marks the
                 // page valid.
                 System.Convert.ToInt32(e.KeyChar.ToString());
                 this.OnValid();
             }
             catch
             {
-                e.Handled = true;
+                e.Handled = e.KeyChar != '\b';
             }
         }
 
@@ -448,7 +448,7 @@ namespace almeRix.UI.WelcomeWizard
             }
             catch
             {
-                e.Handled = true;
+                e.Handled = e.KeyChar != '\b';
             }
         }
     }
