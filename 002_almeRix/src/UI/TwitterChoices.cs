@@ -178,6 +178,10 @@ namespace almeRix.UI
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                UIHelper.TwitterAccountUpdated -= UIHelper_TwitterAccountUpdated;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
