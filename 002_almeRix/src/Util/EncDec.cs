@@ -170,7 +170,7 @@ namespace almeRix.Util
             FileStream fsIn = new FileStream(fileIn,
                 FileMode.Open, FileAccess.Read);
             FileStream fsOut = new FileStream(fileOut,
-                FileMode.OpenOrCreate, FileAccess.Write);
+                FileMode.Create, FileAccess.Write);
 
             // Then we are going to derive a Key and an IV from the Password 
             // and create an algorithm 
@@ -363,7 +363,7 @@ namespace almeRix.Util
             FileStream fsIn = new FileStream(fileIn,
                 FileMode.Open, FileAccess.Read);
             FileStream fsOut = new FileStream(fileOut,
-                FileMode.OpenOrCreate, FileAccess.Write);
+                FileMode.Create, FileAccess.Write);
 
             // Then we are going to derive a Key and an IV from
             // the Password and create an algorithm 
