@@ -215,7 +215,7 @@ namespace almeRix.Util
         internal static bool AreWeConnected()
         {
             HttpWebRequest request;
-            HttpWebResponse response;
+            HttpWebResponse response = null;
 
             bool connected = false;
             string[] hosts = { "http://www.google.com", "http://www.microsoft.com" };
@@ -287,6 +287,8 @@ namespace almeRix.Util
                 finally
                 {
                     request = null;
+                    if (response != null)
+                        response.Close();
                     response = null;
                 }
             }
