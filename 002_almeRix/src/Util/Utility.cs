@@ -96,8 +96,8 @@ namespace almeRix.Util
 		{
 			try
 			{
-				// The scan starts as inside a tag, so text before the first '>' is not copied.
-				bool InsideTag = true;
+				// The scan starts outside a tag, so text before the first '<' is copied.
+				bool InsideTag = false;
 				bool InsideEntity = false;
 				
 				// Escaped angle brackets are turned into real ones first, so encoded tags are
@@ -402,6 +402,8 @@ namespace almeRix.Util
 		}
 
 
+		private static GCHandle wavBufferHandle;
+
 		internal static void PlayWavResource(string wav)
 		{
 			try
@@ -419,9 +421,13 @@ namespace almeRix.Util
 				// PlaySound plays straight from the buffer.
 				byte[] buffer = new byte[stm.Length];
 				stm.Read(buffer, 0, (int)stm.Length);  
+				GCHandle previousHandle = wavBufferHandle;
+				wavBufferHandle = GCHandle.Alloc(buffer, GCHandleType.Pinned);
 				// SND_ASYNC | SND_MEMORY
 				Win32.PlaySound(buffer, IntPtr.Zero, (uint)PlaySoundMessage.SND_ASYNC 
 					| 0x0004u);
+				if (previousHandle.IsAllocated)
+					previousHandle.Free();
 			}		
 			catch(Exception ex)
 			{
@@ -525,7 +531,7 @@ namespace almeRix.Util
 					}
 					catch (Exception)
 					{
-						throw new Exception("Invalid ISO8601 DateTime format");
+						updateBaseDateTime = DateTime.MinValue.Date;
 					}
 
 					try
@@ -535,7 +541,7 @@ namespace almeRix.Util
 						if (updateBaseDateTime == DateTime.MinValue.Date)
 						{
 							CultureInfo enUSInvariant = new CultureInfo("en-US");
-							updateBaseDateTime = DateTime.ParseExact(updateBase, "yyyy-MM-dd'T'HH:mm;sszzz", enUSInvariant).Date;
+							updateBaseDateTime = DateTime.ParseExact(updateBase, "yyyy-MM-dd'T'HH:mm:sszzz", enUSInvariant).Date;
 						}
 					}
 					catch (Exception)
