@@ -15,7 +15,7 @@ namespace almeRix.Util
         public const int SWP_NOACTIVATE = 0x0010;
         public const int SWP_NOMOVE = 0x0002;
         public const int SWP_NOSIZE = 1;
-        public const int SWP_SHOWWINDOW = 4;
+        public const int SWP_SHOWWINDOW = 0x0040;
         /// <summary>
         /// Used as the insert-after handle, -1 places the window above all non-topmost windows.
         /// </summary>
@@ -162,7 +162,7 @@ namespace almeRix.Util
                 {
                     // Each record starts struct_size bytes after the previous one; with an 8-byte
                     // record, entry 2 begins 16 bytes past pBuffer.
-                    IntPtr pServerInfo = new IntPtr(pBuffer.ToInt32() + (i * struct_size));
+                    IntPtr pServerInfo = new IntPtr(pBuffer.ToInt64() + ((long)i * struct_size));
                     SERVER_INFO_100 serverInfo;
                     serverInfo = (SERVER_INFO_100)Marshal.PtrToStructure(pServerInfo, type);
                     count++;
