@@ -561,9 +561,6 @@ namespace almeRix.Settings
                     if (System.IO.File.Exists(this.appSettingsPath))
                         System.IO.File.Delete(this.appSettingsPath);
 
-                    // PersistSettings swallows its own errors, so the catch below mostly covers
-                    // the delete step. A failed serialize can still count as success when a
-                    // partial file exists.
                     AppSettingsSerializer.PersistSettings(this, this.appSettingsPath);
 
                     // delete backup
@@ -591,9 +588,8 @@ namespace almeRix.Settings
                 {
                     try
                     {
-                        // Restores only when no settings file exists, so a partially written file
-                        // is never overwritten here.
-                        if ((!System.IO.File.Exists(this.appSettingsPath)) && (System.IO.File.Exists(this.appSettingsBackupPath)))
+                        // A partially written file is overwritten by the backup.
+                        if (System.IO.File.Exists(this.appSettingsBackupPath))
                         {
                             System.IO.File.Copy(this.appSettingsBackupPath, this.appSettingsPath, true);
                             System.IO.File.Delete(this.appSettingsBackupPath);

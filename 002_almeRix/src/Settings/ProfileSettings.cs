@@ -112,10 +112,8 @@ namespace almeRix.Settings
                 {
                     try
                     {
-                        // Restores only when no settings file exists, so a partly written
-                        // profiles.xml is left in place rather than replaced.
-                        if (!File.Exists(this.profileSettingsPath) && 
-                            File.Exists(this.profileSettingsBackupPath))
+                        // A partly written profiles.xml is replaced by the backup.
+                        if (File.Exists(this.profileSettingsBackupPath))
                         {
                             File.Copy(this.profileSettingsBackupPath,
                                       this.profileSettingsPath, true);
