@@ -374,8 +374,14 @@ namespace almeRix.Tests
             CheckNow(old, kept);
             Assert.Equal(2, Posts(old).Length);
 
-            // items older than the default week, by publication date
+            // an age of 0 keeps every item
             App.Settings.Cleanup.AutoCleanup = true;
+            App.Settings.Cleanup.OlderThanNumber = 0;
+            new Engine.BackgroundTasks().CleanupItems4();
+            Assert.Equal(2, Posts(old).Length);
+
+            // items older than the default week, by publication date
+            App.Settings.Cleanup.OlderThanNumber = 1;
             process.StartBackgroundProcess();
 
             FeedServer.WaitFor(() => Posts(old).Length == 1, 40);

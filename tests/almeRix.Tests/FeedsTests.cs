@@ -173,14 +173,15 @@ namespace almeRix.Tests
             Action<HttpListenerContext> page = delegate(HttpListenerContext c)
             {
                 string path = c.Request.Url.AbsolutePath;
-                c.Response.StatusCode = path == "/moved" ? 301 : path == "/temp" ? 302 : 200;
+                c.Response.StatusCode = path == "/moved" ? 301 : path == "/temp" ? 302 : path == "/kept" ? 307 : 200;
                 if (c.Response.StatusCode != 200)
-                    c.Response.Headers["Location"] = "/feed";
+                    c.Response.Headers["Location"] = path == "/kept" ? root + "temp" : "/feed";
                 c.Response.Close(Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel/></rss>"), false);
             };
             server.Serve("/moved", page);
             server.Serve("/temp", page);
             server.Serve("/feed", page);
+            server.Serve("/kept", page);
             App.StopProcessingFeeds = false;
             FeedResponse response;
             try
@@ -198,6 +199,13 @@ namespace almeRix.Tests
                     Assert.NotNull(Getter2.getXml2(temp, out response));
                     Assert.Equal(root + "temp", temp.Channel.Link);
                 }
+
+                // a redirect met after a 307 is followed, not the 307's target asked again
+                Feed kept = new Feed();
+                kept.Channel.Link = root + "kept";
+                int asked = server.Requests("/temp").Length;
+                Assert.NotNull(Getter2.getXml2(kept, out response));
+                Assert.Equal(asked + 1, server.Requests("/temp").Length);
             }
             finally
             {

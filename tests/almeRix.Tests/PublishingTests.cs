@@ -43,11 +43,15 @@ namespace almeRix.Tests
         public void AnItemMovedIntoTheBlogFolderIsPosted()
         {
             OutlookStart.Start();
+            App.Frogger = 0;
             App.Settings.Publishing.PostDraft = false;
             string subject = AddPost(App.OutlookProcess.WorkFolder);
 
             PostItem item = (PostItem)App.OutlookProcess.WorkFolder.Items.Find("[Subject] = '" + subject + "'");
             item.Move(BlogFolder());
+            Assert.Equal(1, Posted(subject));
+            // it had no Published flag, which posting it adds
+            OutlookStart.Button("PublishAll").Execute();
             Assert.Equal(1, Posted(subject));
         }
 
