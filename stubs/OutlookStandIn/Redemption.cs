@@ -1,6 +1,6 @@
 // Stands in for Redemption (Interop.Redemption), the library that reaches Outlook items through Extended
 // MAPI: the profile name, an item's HTML body, and MAPI properties set on an item (kept by tag).
-// _SafeItemClass and its interfaces are 001_InteropRedemption's.
+// _SafeItemClass and its interfaces are Interop.Redemption's.
 using System;
 using Microsoft.Win32;
 using Microsoft.Office.Interop.Outlook;
