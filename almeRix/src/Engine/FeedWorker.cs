@@ -509,7 +509,7 @@ namespace almeRix.Engine
 								    // marked invalid, so it is never requested again without user
 								    // action.
 								    smartFeed.LinkInvalid = true;
-								    smartFeed.FeedIcon = 9; // Invalid Link
+								    smartFeed.FeedIcon = (int)almeRix.Net.ivnTooltipAndHomeIcon.InvalidAddress;
 								    smartFeed.Schedule.ScheduleTime = "";
 								    SimpleLogger.Log("Got an invalid link in feed: "
 									    + smartFeed.Channel.Title + "(" + smartFeed.Channel.Link + ")",
@@ -552,7 +552,7 @@ namespace almeRix.Engine
 
                         smartFeed.LastError = String.Format(App.GetResourceExceptionString("LastErrorUnableToDownload"), smartFeed.Channel.Link, ex.Message);
                         smartFeed.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusCodeUnknownError");
-                        smartFeed.FeedIcon = 3; //feedIconWarning;
+                        smartFeed.FeedIcon = (int)almeRix.Net.ivnTooltipAndHomeIcon.Irregular; //feedIconWarning;
                         // The feed is marked LinkInvalid even for errors that may be temporary,
                         // such as timeouts. The feed stays invalid until something else resets the
                         // flag.

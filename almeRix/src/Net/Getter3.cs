@@ -69,7 +69,7 @@ namespace almeRix.Net
 				{
 					f.LastError = string.Format(App.GetResourceExceptionString("LastError307LinkInvalid"), f.Temp3xxLocation);
 					f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusInvalidURL");
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 					f.LinkInvalid = true;
 				}
@@ -77,7 +77,7 @@ namespace almeRix.Net
 				{
 					f.LastError = string.Format(App.GetResourceExceptionString("LastError307LinkInvalid"), f.Temp307Location);
 					f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusInvalidURL");
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 					f.LinkInvalid = true;
 				}
@@ -85,7 +85,7 @@ namespace almeRix.Net
 				{
 					f.LastError = string.Format(App.GetResourceExceptionString("LastErrorInvalidURL"), f.Channel.Link);
 					f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusInvalidURL");
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 					f.LinkInvalid = true;
 				}
@@ -100,7 +100,7 @@ namespace almeRix.Net
 				   SimpleLogger.LogMessageTypes.ERROR);
 				f.LastError = string.Format(App.GetResourceExceptionString("LastErrorInvalidURL"), f.Channel.Link);
 				f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusInvalidURL");
-				f.FeedIcon = 9;
+				f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 				res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 				f.LinkInvalid = true;
 				return null;
@@ -198,7 +198,7 @@ namespace almeRix.Net
 					// Last-Modified value.
 					f.LastModified = File.GetLastWriteTimeUtc(uri.LocalPath).ToString("r");
 					f.LastHTTPStatusCode = "OK";
-					f.FeedIcon = 8;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 					f.LastError = "";
 					f.Schedule.ScheduleLimitCounter = "";
 					f.Schedule.ScheduleIntervalSeconds = 0;
@@ -212,7 +212,7 @@ namespace almeRix.Net
 				{
 					f.LastError = string.Format(App.GetResourceExceptionString("LastErrorFeedNotFound"), f.Channel.Link);
 					f.LastHTTPStatusCode = App.GetResourceExceptionString("LastErrorInvalidPath");
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 					f.LinkInvalid = true;
 				}
@@ -223,7 +223,7 @@ namespace almeRix.Net
 			{
 				f.LastError = string.Format(App.GetResourceExceptionString("LastErrorFeedNotFound"), f.Channel.Link);
 				f.LastHTTPStatusCode = App.GetResourceExceptionString("LastErrorInvalidPath");
-				f.FeedIcon = 9;
+				f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 				res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 				f.LinkInvalid = true;
 				return null;
@@ -260,7 +260,7 @@ namespace almeRix.Net
 						f.LastHTTPStatusCodeInt = 404;
 						f.LastChecked = Utility.StoreDateTimeUTC(DateTime.Now);
 						f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusNotFound");
-						f.FeedIcon = 9;
+						f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 						return null;
 					}
 
@@ -328,7 +328,7 @@ namespace almeRix.Net
 								SimpleLogger.LogMessageTypes.INFO);
 							res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 							f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusReceiveFailure");
-							f.FeedIcon = 6;
+							f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 							f.LastError = App.GetResourceExceptionString("LastErrorReceiveFailure");
 							return null;
 						}
@@ -394,7 +394,7 @@ namespace almeRix.Net
 						f.LastHTTPStatusCodeInt = Convert.ToInt32(state.response.StatusCode);
 						f.LastChecked = Utility.StoreDateTimeUTC(DateTime.Now);
 						f.LastHTTPStatusCode = state.response.StatusDescription;
-						f.FeedIcon = 8;
+						f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 
 						// The Last-Modified value, status text and character set are kept only for
 						// bodies that are not a 304, 302 or 301.
@@ -539,7 +539,7 @@ namespace almeRix.Net
 											"HTTP_ERROR: We got an exception, but the network status is Success",
 											"",
 											SimpleLogger.LogMessageTypes.INFO);
-										f.FeedIcon = 8;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 										res.StatusCode = webResponse.StatusCode;
 										res.Advice = ivnHTTPContentRequestAdvice.MayRetry;
 										f.LastError = "";
@@ -549,25 +549,25 @@ namespace almeRix.Net
 										f.LastError = App.GetResourceExceptionString("LastErrorTimeout");
 										res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 										f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusTimeout");
-										f.FeedIcon = 5;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.Timeout;
 										return null;
 									case WebExceptionStatus.ReceiveFailure:
 										res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 										f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusReceiveFailure");
-										f.FeedIcon = 6;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 										f.LastError = App.GetResourceExceptionString("LastErrorReceiveFailure");
 										return null;
 									case WebExceptionStatus.ConnectFailure:
 										res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 										f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusConnectFailure");
 										f.LastError = App.GetResourceExceptionString("LastErrorConnectFailure");
-										f.FeedIcon = 6;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 										return null;
 									case WebExceptionStatus.ConnectionClosed:
 										res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 										f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusConnectionClosed");
 										f.LastError = App.GetResourceExceptionString("LastErrorConnectionClosed");
-										f.FeedIcon = 6;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 										return null;
 									case WebExceptionStatus.NameResolutionFailure:
 										// When the machine has no connection at all, the failure
@@ -578,7 +578,7 @@ namespace almeRix.Net
 											res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 											f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusConnectFailure");
 											f.LastError = App.GetResourceExceptionString("LastErrorConnectFailure");
-											f.FeedIcon = 7;
+											f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 
 											// This overwrites the advice set just above with the
 											// result of the retry run.
@@ -594,7 +594,7 @@ namespace almeRix.Net
 											res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 											f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusNameResolutionFailure");
 											f.LastError = App.GetResourceExceptionString("LastErrorNameResolutionFailure");
-											f.FeedIcon = 7;
+											f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 											return null;
 										}
 									default:
@@ -602,7 +602,7 @@ namespace almeRix.Net
 											new TimeSpan(0, 0, 5, 0, 0),
 											new TimeSpan(0, 1, 0, 0, 0),	// Every hour
 											48);	// 48 Times
-										f.FeedIcon = 3;
+										f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 										return null;
 								}
 							}
@@ -610,7 +610,7 @@ namespace almeRix.Net
 							{
 								f.LastError = App.GetResourceExceptionString("LastErrorUnknownNetworkError");
 								res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
-								f.FeedIcon = 3;
+								f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 								return null;
 							}
 						}
@@ -622,7 +622,7 @@ namespace almeRix.Net
 								SimpleLogger.LogMessageTypes.WARNING);
 
 							f.LastError = App.GetResourceExceptionString("LastErrorUnknownNetworkError");
-							f.FeedIcon = 3;
+							f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 							res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 							return null;
 						}
@@ -634,7 +634,7 @@ namespace almeRix.Net
 							f5.StackTrace,
 							SimpleLogger.LogMessageTypes.WARNING);
 						f.LastError = "An error occurred while updating the feed." + f5.Message;
-						f.FeedIcon = 3;
+						f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 						res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 						return null;
 					}
@@ -685,7 +685,7 @@ namespace almeRix.Net
 						"FeedRequest.MakeSmartRequest",
 						SimpleLogger.LogMessageTypes.WARNING);
 
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 
 					string redirectTo = GetRedirectLocation(res);
 					if (redirectTo != "")
@@ -731,7 +731,7 @@ namespace almeRix.Net
 					}
 
 				case HttpStatusCode.MovedPermanently:
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					SimpleLogger.Log(string.Format("HTTPResult 301 on URL {0} Will update link and do MayRetryNewLocation.", responseUrl),
 									"FeedRequest.MakeSmartRequest",
 									SimpleLogger.LogMessageTypes.INFO);
@@ -755,7 +755,7 @@ namespace almeRix.Net
 						goto case HttpStatusCode.NotFound;
 					}
 				case HttpStatusCode.Found:
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					SimpleLogger.Log(string.Format("HTTPResult 302 on URL {0} Will treat as Redirected (MayRetryNewLocation).", responseUrl),
 									"FeedRequest.MakeSmartRequest",
 									SimpleLogger.LogMessageTypes.INFO);
@@ -781,7 +781,7 @@ namespace almeRix.Net
 						goto case HttpStatusCode.NotFound;
 					}
 				case HttpStatusCode.SeeOther:
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					SimpleLogger.Log(string.Format("HTTPResult 303 on URL {0} Will treat as Redirected (MayRetryNewLocation).", responseUrl),
 									"FeedRequest.MakeSmartRequest",
 									SimpleLogger.LogMessageTypes.INFO);
@@ -801,7 +801,7 @@ namespace almeRix.Net
 					}
 
 				case HttpStatusCode.NotModified:
-					f.FeedIcon = 8;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 					// A 304 on a feed with no recorded last check is accepted as OK.
 					if (string.IsNullOrEmpty(f.LastChecked))
 					{
@@ -856,7 +856,7 @@ namespace almeRix.Net
 					f.Schedule.ScheduleIntervalSeconds = 0;
 					f.LinkInvalid = false;
 					f.LastHTTPStatusCodeInt = 200;
-					f.FeedIcon = 8;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 					break;
 				
 				case HttpStatusCode.Created:
@@ -902,7 +902,7 @@ namespace almeRix.Net
 				// A 307 target is stored separately so that a later 404 on it falls back to the
 				// feed's own link.
 				case HttpStatusCode.TemporaryRedirect:
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					SimpleLogger.Log(
 						string.Format("HTTPResult 307 on URL {0} Will treat as 302 (redirect).", responseUrl),
 						"FeedRequest.MakeSmartRequest",
@@ -927,7 +927,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError400");
 					f.LinkInvalid = true;
 					f.LastHTTPStatusCodeInt = 400;
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -936,7 +936,7 @@ namespace almeRix.Net
 					f.LinkInactive = true;
 					f.LastHTTPStatusCodeInt = 401;
 					f.LastHTTPStatusCode = App.GetResourceExceptionString("HTTPStatusUnauthorized");
-					f.FeedIcon = 2;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.CheckConnection;
 					res.Advice = ivnHTTPContentRequestAdvice.UserActionRequired;
 					LogHttpStatus(responseUrl, res);
 					break;
@@ -945,7 +945,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError402");
 					f.LinkInactive = true;
 					f.LastHTTPStatusCodeInt = 402;
-					f.FeedIcon = 2;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.CheckConnection;
 					res.Advice = ivnHTTPContentRequestAdvice.UserActionRequired;
 					LogHttpStatus(responseUrl, res);
 					break;
@@ -954,7 +954,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError403");
 					f.LinkInactive = true;
 					f.LastHTTPStatusCodeInt = 403;
-					f.FeedIcon = 2;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.CheckConnection;
 					res.Advice = ivnHTTPContentRequestAdvice.UserActionRequired;
 					LogHttpStatus(responseUrl, res);
 					break;
@@ -1000,7 +1000,7 @@ namespace almeRix.Net
 					}
 
 					f.LastHTTPStatusCodeInt = 404;
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					break;
 
 				case HttpStatusCode.NotAcceptable:
@@ -1010,7 +1010,7 @@ namespace almeRix.Net
 				case HttpStatusCode.ProxyAuthenticationRequired:
 					f.LastError = App.GetResourceExceptionString("LastError407");
 					f.LastHTTPStatusCodeInt = 407;
-					f.FeedIcon = 2;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.CheckConnection;
 					res.Advice = ivnHTTPContentRequestAdvice.UserActionRequired;
 					LogHttpStatus(responseUrl, res);
 					break;
@@ -1019,7 +1019,7 @@ namespace almeRix.Net
 					res.Advice = ivnHTTPContentRequestAdvice.MayRetry;
 					f.LastError = App.GetResourceExceptionString("LastError408");
 					f.LastHTTPStatusCodeInt = 408;
-					f.FeedIcon = 5;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Timeout;
 					res.Advice = RescheduleOnError(ref f,
 						new TimeSpan(0, 0, 5, 0, 0),
 						new TimeSpan(1, 0, 0, 0, 0),
@@ -1029,7 +1029,7 @@ namespace almeRix.Net
 				
 				case HttpStatusCode.Conflict:
 					f.LastHTTPStatusCodeInt = 409;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1037,26 +1037,26 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError410");
 					f.LinkInactive = true;
 					f.LastHTTPStatusCodeInt = 410;
-					f.FeedIcon = 7;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 					res.Advice = ivnHTTPContentRequestAdvice.UserActionRequired;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.LengthRequired:
 					f.LastHTTPStatusCodeInt = 411;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.PreconditionFailed:
 					f.LastHTTPStatusCodeInt = 412;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.RequestEntityTooLarge:
 					f.LastHTTPStatusCodeInt = 413;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					SimpleLogger.Log(
 						"HTTPResult " + Convert.ToInt32(res.StatusCode) + " on URL " + responseUrl + ".",
 						"FeedRequest.MakeSmartRequest",
@@ -1065,25 +1065,25 @@ namespace almeRix.Net
 				
 				case HttpStatusCode.RequestUriTooLong:
 					f.LastHTTPStatusCodeInt = 414;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.UnsupportedMediaType:
 					f.LastHTTPStatusCodeInt = 415;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.RequestedRangeNotSatisfiable:
 					f.LastHTTPStatusCodeInt = 416;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.ExpectationFailed:
 					f.LastHTTPStatusCodeInt = 417;
-					f.FeedIcon = 3;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Irregular;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1091,13 +1091,13 @@ namespace almeRix.Net
 					res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 					f.LastError = App.GetResourceExceptionString("LastError500");
 					f.LastHTTPStatusCodeInt = 500;
-					f.FeedIcon = 6;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
 				case HttpStatusCode.NotImplemented:
 					f.LastHTTPStatusCodeInt = 501;
-					f.FeedIcon = 6;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1105,7 +1105,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError502");
 					res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 					f.LastHTTPStatusCodeInt = 502;
-					f.FeedIcon = 6;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1113,7 +1113,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError503");
 					res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 					f.LastHTTPStatusCodeInt = 503;
-					f.FeedIcon = 6;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1121,7 +1121,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastError504");
 					res.Advice = ivnHTTPContentRequestAdvice.MayRetryOnScheduleTBD;
 					f.LastHTTPStatusCodeInt = 504;
-					f.FeedIcon = 5;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Timeout;
 					LogHttpStatus(responseUrl, res);
 					break;
 				
@@ -1141,7 +1141,7 @@ namespace almeRix.Net
 					}
 
 					f.LastHTTPStatusCodeInt = 505;
-					f.FeedIcon = 6;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.FeedError;
 					break;
 				
 				// Any status without its own case is handled like a success, with only an error
@@ -1150,7 +1150,7 @@ namespace almeRix.Net
 					f.LastError = App.GetResourceExceptionString("LastErrorBogus");
 					res.Advice = ivnHTTPContentRequestAdvice.OK;
 					f.LastHTTPStatusCodeInt = 200;
-					f.FeedIcon = 8;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
 					break;
 			}
 
@@ -1227,7 +1227,7 @@ namespace almeRix.Net
 						SimpleLogger.LogMessageTypes.INFO);
 
 					f.LinkInvalid = true;
-					f.FeedIcon = 9;
+					f.FeedIcon = (int)ivnTooltipAndHomeIcon.InvalidAddress;
 
 					return ivnHTTPContentRequestAdvice.CannotContinue;
 				}
