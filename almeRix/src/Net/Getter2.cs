@@ -321,7 +321,7 @@ namespace almeRix.Net
             FeedResponse res = new FeedResponse();
             string theFullUrl = null;
             HttpWebRequest HttpWReq = null;
-            HttpWebResponse faultyResponse = null;
+            HttpWebResponse response = null;
 
             // The limit is counted in followed redirects, not network retries. A timeout is never
             // retried inside this loop.
@@ -345,13 +345,13 @@ namespace almeRix.Net
             // Each pass makes one request. Only the redirect cases (300, 301, 302, 303, 307 with a
             // Location) increment retry and continue. Every other outcome returns or breaks out.
             // So at most 10 redirects are followed. After the tenth, the loop ends with the last
-            // 3xx response still in faultyResponse.
+            // 3xx response still in response.
             while (retry < retryLimit)
             {
-                if (faultyResponse != null)
+                if (response != null)
                 {
-                    faultyResponse.Close();
-                    faultyResponse = null;
+                    response.Close();
+                    response = null;
                 }
                 // preprocess url
                 Uri uri = preProcessUrl(f, res);
@@ -397,27 +397,27 @@ namespace almeRix.Net
                     // Statuses the library reports as errors arrive as a WebException instead. In
                     // that case webEx.Response carries the response, and the catch below copies
                     // its status into res.StatusCode so the same switch handles both paths.
-                    faultyResponse = (HttpWebResponse)HttpWReq.EndGetResponse(ar);
+                    response = (HttpWebResponse)HttpWReq.EndGetResponse(ar);
                                         
                     // if we are here, no exception is raised
                     res.Advice = ivnHTTPContentRequestAdvice.OK;
-                    res.StatusCode = faultyResponse.StatusCode;
-                    f.LastHTTPStatusCodeInt = (int)faultyResponse.StatusCode;
+                    res.StatusCode = response.StatusCode;
+                    f.LastHTTPStatusCodeInt = (int)response.StatusCode;
 
                     f.LastChecked = Utility.StoreDateTimeUTC(DateTime.Now);
 
-                    f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                    f.LastHTTPStatusCode = response.StatusDescription;
                     f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
                     // A 304 carries no new body, so Last-Modified, status text and charset from
                     // the previous download are kept.
-                    if (faultyResponse.StatusCode != System.Net.HttpStatusCode.NotModified)
+                    if (response.StatusCode != System.Net.HttpStatusCode.NotModified)
                     {
                         try
                         {
                             // If the server's Last-Modified cannot be stored, the current time is
                             // used instead. The next conditional request then still sends an
                             // If-Modified-Since rather than none.
-                            f.LastModified = Utility.StoreDateTimeUTC(faultyResponse.LastModified);
+                            f.LastModified = Utility.StoreDateTimeUTC(response.LastModified);
                         }
                         catch (Exception)
                         {
@@ -429,14 +429,14 @@ namespace almeRix.Net
                         }
                         if (f.LastHTTPStatusCode == "")
                         {
-                            f.LastHTTPStatusCode = faultyResponse.StatusCode.ToString();
+                            f.LastHTTPStatusCode = response.StatusCode.ToString();
                         }
                         // The charset from the Content-Type header is stored right away. After the
                         // body is read, f.Encoding is overwritten with the encoding actually used
                         // to decode it.
-                        if (faultyResponse.CharacterSet != "")
+                        if (response.CharacterSet != "")
                         {
-                            f.Encoding = faultyResponse.CharacterSet;
+                            f.Encoding = response.CharacterSet;
                         }
                     }
                     App.ConnectionAlive = ivnConnectionState.Recent;
@@ -464,24 +464,24 @@ namespace almeRix.Net
                                 // A non-null response here means the server answered with an HTTP
                                 // error status. It is not returned early; the switch below decides
                                 // the advice and the feed state.
-                                faultyResponse = (HttpWebResponse)webEx.Response;
-                                if (null != faultyResponse)
+                                response = (HttpWebResponse)webEx.Response;
+                                if (null != response)
                                 {
                                     // this will be processed below
-                                    res.StatusCode = faultyResponse.StatusCode;
+                                    res.StatusCode = response.StatusCode;
 
-                                    f.LastError = string.Format(App.GetResourceExceptionString("LastErrorResponse"), webEx.Status.ToString(), faultyResponse.StatusDescription);
+                                    f.LastError = string.Format(App.GetResourceExceptionString("LastErrorResponse"), webEx.Status.ToString(), response.StatusDescription);
 
                                     // Cuts the description at " (" so the status shown in the
                                     // popup stays short.
-                                    if (faultyResponse.StatusDescription.IndexOf(")") > -1)
+                                    if (response.StatusDescription.IndexOf(")") > -1)
                                     {
                                         // put this in because it keeps making the popup window too big
-                                        f.LastHTTPStatusCode = faultyResponse.StatusDescription.Substring(0, faultyResponse.StatusDescription.IndexOf(" ("));
+                                        f.LastHTTPStatusCode = response.StatusDescription.Substring(0, response.StatusDescription.IndexOf(" ("));
                                     }
                                     else
                                     {
-                                        f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                                        f.LastHTTPStatusCode = response.StatusDescription;
                                     }
                                 }
                             }
@@ -496,18 +496,18 @@ namespace almeRix.Net
 
                             // Only failures with no HTTP response at all reach this switch. Each
                             // case returns, so no body is read for them.
-                            if (null == faultyResponse)
+                            if (null == response)
                             {
                                 switch (webEx.Status)
                                 {
                                     
                                     case WebExceptionStatus.Success:
-                                        faultyResponse = (HttpWebResponse)webEx.Response;
-                                        SimpleLogger.Log("HTTP_ERROR: We got an exception, but the network status is Success: " + faultyResponse.StatusCode.ToString(), "", SimpleLogger.LogMessageTypes.INFO);
+                                        response = (HttpWebResponse)webEx.Response;
+                                        SimpleLogger.Log("HTTP_ERROR: We got an exception, but the network status is Success: " + response.StatusCode.ToString(), "", SimpleLogger.LogMessageTypes.INFO);
                                         // don't know why, but we'll treat it as successful. 
-                                        f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                                        f.LastHTTPStatusCode = response.StatusDescription;
                                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
-                                        res.StatusCode = faultyResponse.StatusCode;
+                                        res.StatusCode = response.StatusCode;
                                         res.Advice = ivnHTTPContentRequestAdvice.MayRetry;
                                         f.LastError = "";
                                         break;
@@ -590,10 +590,10 @@ namespace almeRix.Net
                 }
 
                 // process http result code
-                if (null != faultyResponse && faultyResponse.StatusCode != HttpStatusCode.NotModified &&
-                    faultyResponse.GetResponseHeader("ETag") != "")
+                if (null != response && response.StatusCode != HttpStatusCode.NotModified &&
+                    response.GetResponseHeader("ETag") != "")
                 {
-                    f.ETag = faultyResponse.GetResponseHeader("ETag");
+                    f.ETag = response.GetResponseHeader("ETag");
                 }
 
                 string s2 = "";
@@ -649,7 +649,7 @@ namespace almeRix.Net
                         SimpleLogger.Log("Unexpected HTTP result code: 300 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                         // will we ever support multiple redirects as users?
-                        s2 = faultyResponse.GetResponseHeader("Location");
+                        s2 = response.GetResponseHeader("Location");
                         if (s2 == "")
                         {
                             res.Advice = RescheduleOnError(ref f, new TimeSpan(0, 0, 5, 0, 0), new TimeSpan(1, 0, 0, 0, 0), 10);
@@ -677,7 +677,7 @@ namespace almeRix.Net
                     case HttpStatusCode.Moved:  // forward only
                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                         SimpleLogger.Log("HTTPResult 301 on URL " + theFullUrl + " Will update link and do MayRetryNewLocation.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
-                        s2 = faultyResponse.GetResponseHeader("Location");
+                        s2 = response.GetResponseHeader("Location");
                         // A 301 rewrites Channel.Link, so the move is kept for later runs. It also
                         // sets Temp3xxLocation, which preProcessUrl reads first on the next pass.
                         // App.Invalid301Behavior turns this off and handles the 301 like a missing
@@ -717,7 +717,7 @@ namespace almeRix.Net
                         }
                         else
                         {
-                            s2 = faultyResponse.GetResponseHeader("Location");
+                            s2 = response.GetResponseHeader("Location");
                             if (s2 != "")
                             {
                                 // A 302 target is temporary: only Temp3xxLocation changes, not
@@ -740,7 +740,7 @@ namespace almeRix.Net
                         SimpleLogger.Log("HTTPResult 303 on URL " + theFullUrl + " Will treat as Redirected (MayRetryNewLocation).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
                         // Headers["Location"] can return null when the header is absent, while
                         // GetResponseHeader returns "". The test below only catches "".
-                        s2 = faultyResponse.Headers["Location"];
+                        s2 = response.Headers["Location"];
                         if (s2 != "")
                         {
                             f.Temp3xxLocation = s2;
@@ -792,7 +792,7 @@ namespace almeRix.Net
                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 
                         SimpleLogger.Log("HTTPResult 307 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
-                        s2 = faultyResponse.Headers["Location"];
+                        s2 = response.Headers["Location"];
                         if (s2 != "")
                         {
                             // A 307 target goes into its own field, which preProcessUrl prefers
@@ -1056,12 +1056,12 @@ namespace almeRix.Net
                 break;// don't retry on other request types, unless timeouting - see the WebException part
             } // end while
 
-            if (null != faultyResponse)
+            if (null != response)
             {     
                 try
                 {
                     // Check to see if we have an "Expires" header...
-                    string dateCacheHeader = faultyResponse.GetResponseHeader("Expires");
+                    string dateCacheHeader = response.GetResponseHeader("Expires");
                     if (dateCacheHeader != "")
                     {
                         try
@@ -1086,24 +1086,24 @@ namespace almeRix.Net
 
             // make sure we don't try to read the response if it is null (for example,
             // myservice may give us a "request timeout" exception with no response)
-            if (null == faultyResponse || !HttpWReq.HaveResponse)
+            if (null == response || !HttpWReq.HaveResponse)
             {
                 SimpleLogger.Log("No response on url '" + theFullUrl + "'", "Getter.GetXML", SimpleLogger.LogMessageTypes.INFO);
                 return null;
             }
             
-            theStream = faultyResponse.GetResponseStream();
+            theStream = response.GetResponseStream();
             
             // No Content-Encoding means the body is read as received. Gzip is unpacked. Any other
             // encoding leaves actualStream null, and the method returns res without reading the
             // body.
-            if (faultyResponse.ContentEncoding == "")
+            if (response.ContentEncoding == "")
             {
                 // we don't care if its gzip or not, current 
                 // encoding is the raw stream
                 actualStream = theStream;
             }
-            else if (faultyResponse.ContentEncoding.IndexOf("gzip") > -1) //goofy crap
+            else if (response.ContentEncoding.IndexOf("gzip") > -1) //goofy crap
             {
                 /*
                  * gzip = content compression (unlike zip, doesn't compress entire stream - only parts)
@@ -1132,14 +1132,14 @@ namespace almeRix.Net
             actualStream.Close();
             // The response is closed here, and again in finally. It is also used below only for
             // its ContentType.
-            faultyResponse.Close();
+            response.Close();
             // HTTP does not guarantee that we know the encoding of the character stream,
             // so we first try fetching the encoding from the HTTP headers in Getter.getWebPageEncoding,
             // and if that fails, we try parsing the XML declaration at the start of the file itself.
             //
             // For information on the subject see RFC3023
             System.Text.Encoding enc = Getter.getWebPageEncoding(
-                faultyResponse.ContentType + "\"");
+                response.ContentType + "\"");
 
             if (enc == null)
             {
@@ -1177,15 +1177,15 @@ namespace almeRix.Net
                 // say wait, but hey, weblinks says we need this!
                 try
                 {
-                    faultyResponse = (HttpWebResponse)ex.Response;
+                    response = (HttpWebResponse)ex.Response;
                 }
                 catch
                 {
                 }
 
-                if (null != faultyResponse)
+                if (null != response)
                 {
-                    if (faultyResponse.StatusCode == HttpStatusCode.Unauthorized)
+                    if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
                         // Thrown from inside a catch clause, so the sibling catch (Exception)
                         // below does not handle it. It reaches the caller of getXml.
@@ -1219,9 +1219,9 @@ namespace almeRix.Net
             }
             finally
             {
-                if (faultyResponse != null)
+                if (response != null)
                 {
-                    faultyResponse.Close();
+                    response.Close();
                 }
                 if (null != theStream)
                 {
@@ -1265,7 +1265,7 @@ namespace almeRix.Net
 
             string theFullUrl = null;
             HttpWebRequest request = null;
-            HttpWebResponse faultyResponse = null;
+            HttpWebResponse response = null;
 
             int retry = 0;
             int retryLimit = 10;
@@ -1289,8 +1289,8 @@ namespace almeRix.Net
 
                     // a redirect's response is closed before the next request, so it does not
                     // hold one of the host's connections
-                    if (faultyResponse != null)
-                        faultyResponse.Close();
+                    if (response != null)
+                        response.Close();
 
                     // create request 
                     request = buildRequest(f, uri);
@@ -1324,27 +1324,27 @@ namespace almeRix.Net
                             return null;
                         }
                         f.LastError = "";
-                        faultyResponse = (HttpWebResponse)request.EndGetResponse(ar);
+                        response = (HttpWebResponse)request.EndGetResponse(ar);
                         // if we are here, no exception is raised
                         res.Advice = ivnHTTPContentRequestAdvice.OK;
-                        res.StatusCode = faultyResponse.StatusCode;
-                        f.LastHTTPStatusCodeInt = (int)faultyResponse.StatusCode;
+                        res.StatusCode = response.StatusCode;
+                        f.LastHTTPStatusCodeInt = (int)response.StatusCode;
 
                         f.LastChecked = Utility.StoreDateTimeUTC(DateTime.Now);
 
-                        f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                        f.LastHTTPStatusCode = response.StatusDescription;
                         f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
                         // Besides 304, redirect responses also leave Last-Modified, status text
                         // and charset unchanged, because their headers describe the redirect, not
                         // the feed.
-                        if ((faultyResponse.StatusCode != HttpStatusCode.NotModified) && 
-                            (faultyResponse.StatusCode != HttpStatusCode.MovedPermanently) &&
-                            (faultyResponse.StatusCode != HttpStatusCode.Redirect) &&
-                            (faultyResponse.StatusCode != HttpStatusCode.Found))
+                        if ((response.StatusCode != HttpStatusCode.NotModified) && 
+                            (response.StatusCode != HttpStatusCode.MovedPermanently) &&
+                            (response.StatusCode != HttpStatusCode.Redirect) &&
+                            (response.StatusCode != HttpStatusCode.Found))
                         {
                             try
                             {
-                                f.LastModified = Utility.StoreDateTimeUTC(faultyResponse.LastModified);
+                                f.LastModified = Utility.StoreDateTimeUTC(response.LastModified);
                             }
                             catch (Exception)
                             {
@@ -1356,11 +1356,11 @@ namespace almeRix.Net
                             }
                             if (f.LastHTTPStatusCode == "")
                             {
-                                f.LastHTTPStatusCode = faultyResponse.StatusCode.ToString();
+                                f.LastHTTPStatusCode = response.StatusCode.ToString();
                             }
-                            if (faultyResponse.CharacterSet != "")
+                            if (response.CharacterSet != "")
                             {
-                                f.Encoding = faultyResponse.CharacterSet;
+                                f.Encoding = response.CharacterSet;
                             }
                         }
                         App.ConnectionAlive = ivnConnectionState.Recent;
@@ -1385,22 +1385,22 @@ namespace almeRix.Net
                                 // what we processed so far may also have an associated response
                                 try
                                 {
-                                    faultyResponse = (HttpWebResponse)webEx.Response;
-                                    if (null != faultyResponse)
+                                    response = (HttpWebResponse)webEx.Response;
+                                    if (null != response)
                                     {
                                         // this will be processed below
-                                        res.StatusCode = faultyResponse.StatusCode;
+                                        res.StatusCode = response.StatusCode;
 
-                                        f.LastError = string.Format(App.GetResourceExceptionString("LastErrorResponse"), webEx.Status.ToString(), faultyResponse.StatusDescription);
+                                        f.LastError = string.Format(App.GetResourceExceptionString("LastErrorResponse"), webEx.Status.ToString(), response.StatusDescription);
 
-                                        if (faultyResponse.StatusDescription.IndexOf(")") > -1)
+                                        if (response.StatusDescription.IndexOf(")") > -1)
                                         {
                                             // put this in because it keeps making the popup window too big
-                                            f.LastHTTPStatusCode = faultyResponse.StatusDescription.Substring(0, faultyResponse.StatusDescription.IndexOf(" ("));
+                                            f.LastHTTPStatusCode = response.StatusDescription.Substring(0, response.StatusDescription.IndexOf(" ("));
                                         }
                                         else
                                         {
-                                            f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                                            f.LastHTTPStatusCode = response.StatusDescription;
                                         }
                                     }
                                 }
@@ -1413,18 +1413,18 @@ namespace almeRix.Net
                                     return null;
                                 }
 
-                                if (null == faultyResponse)
+                                if (null == response)
                                 {
                                     switch (webEx.Status)
                                     {
 
                                         case WebExceptionStatus.Success:
-                                            faultyResponse = (HttpWebResponse)webEx.Response;
-                                            SimpleLogger.Log("HTTP_ERROR: We got an exception, but the network status is Success: " + faultyResponse.StatusCode.ToString(), "", SimpleLogger.LogMessageTypes.INFO);
+                                            response = (HttpWebResponse)webEx.Response;
+                                            SimpleLogger.Log("HTTP_ERROR: We got an exception, but the network status is Success: " + response.StatusCode.ToString(), "", SimpleLogger.LogMessageTypes.INFO);
                                             // don't know why, but we'll treat it as successful. 
-                                            f.LastHTTPStatusCode = faultyResponse.StatusDescription;
+                                            f.LastHTTPStatusCode = response.StatusDescription;
                                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Ready;
-                                            res.StatusCode = faultyResponse.StatusCode;
+                                            res.StatusCode = response.StatusCode;
                                             res.Advice = ivnHTTPContentRequestAdvice.MayRetry;
                                             f.LastError = "";
                                             break;
@@ -1495,9 +1495,9 @@ namespace almeRix.Net
                     }
 
                     // process http result code
-                    if (null != faultyResponse && faultyResponse.StatusCode != HttpStatusCode.NotModified && faultyResponse.GetResponseHeader("ETag") != "")
+                    if (null != response && response.StatusCode != HttpStatusCode.NotModified && response.GetResponseHeader("ETag") != "")
                     {
-                        f.ETag = faultyResponse.GetResponseHeader("ETag");
+                        f.ETag = response.GetResponseHeader("ETag");
                     }
 
                     string s2 = "";
@@ -1505,7 +1505,7 @@ namespace almeRix.Net
                     // the "IM Used" status. This method treats that as a plain 200 so the body is
                     // read. getXml has no such mapping and sends such a response to the default
                     // case.
-                    if (faultyResponse.StatusDescription == "IM Used")
+                    if (response.StatusDescription == "IM Used")
                     {
                         res.StatusCode = HttpStatusCode.OK;
                     }
@@ -1553,7 +1553,7 @@ namespace almeRix.Net
                             SimpleLogger.Log("Unexpected HTTP result code: 300 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.WARNING);
                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                             // will we ever support multiple redirects as users?
-                            s2 = faultyResponse.GetResponseHeader("Location");
+                            s2 = response.GetResponseHeader("Location");
                             if (s2 == "")
                             {
                                 res.Advice = RescheduleOnError(ref f, new TimeSpan(0, 0, 5, 0, 0), new TimeSpan(1, 0, 0, 0, 0), 10);
@@ -1579,7 +1579,7 @@ namespace almeRix.Net
                         case HttpStatusCode.Moved:
                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                             SimpleLogger.Log("HTTPResult 301 on URL " + theFullUrl + " Will update link and do MayRetryNewLocation.", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
-                            s2 = faultyResponse.GetResponseHeader("Location");
+                            s2 = response.GetResponseHeader("Location");
                             if (s2 != "" && !App.Invalid301Behavior)
                             {
                                 s2 = new Uri(uri, s2).AbsoluteUri;
@@ -1615,7 +1615,7 @@ namespace almeRix.Net
                             }
                             else
                             {
-                                s2 = faultyResponse.GetResponseHeader("Location");
+                                s2 = response.GetResponseHeader("Location");
                                 if (s2 != "")
                                 {
                                     f.Temp3xxLocation = s2;
@@ -1634,7 +1634,7 @@ namespace almeRix.Net
                         case HttpStatusCode.SeeOther:
                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
                             SimpleLogger.Log("HTTPResult 303 on URL " + theFullUrl + " Will treat as Redirected (MayRetryNewLocation).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
-                            s2 = faultyResponse.Headers["Location"];
+                            s2 = response.Headers["Location"];
                             if (s2 != "")
                             {
                                 f.Temp3xxLocation = s2;
@@ -1682,7 +1682,7 @@ namespace almeRix.Net
                             f.FeedIcon = (int)ivnTooltipAndHomeIcon.Rescheduled;
 
                             SimpleLogger.Log("HTTPResult 307 on URL " + theFullUrl + " Will treat as 302 (redirect).", "FeedRequest.MakeSmartRequest", SimpleLogger.LogMessageTypes.INFO);
-                            s2 = faultyResponse.Headers["Location"];
+                            s2 = response.Headers["Location"];
                             if (s2 != "")
                             {
                                 f.Temp307Location = s2;
@@ -1924,12 +1924,12 @@ namespace almeRix.Net
                     break;// don't retry on other request types, unless timeouting - see the WebException part
                 } // end while
 
-                if (null != faultyResponse)
+                if (null != response)
                 {
                     try
                     {
                         // Check to see if we have an "Expires" header...
-                        string dateCacheHeader = faultyResponse.GetResponseHeader("Expires");
+                        string dateCacheHeader = response.GetResponseHeader("Expires");
                         if (dateCacheHeader != "")
                         {
                             try
@@ -1954,21 +1954,21 @@ namespace almeRix.Net
 
                 // make sure we don't try to read the response if it is null (for example,
                 // myservice may give us a "request timeout" exception with no response)
-                if (null == faultyResponse || !request.HaveResponse)
+                if (null == response || !request.HaveResponse)
                 {
                     SimpleLogger.Log("No response on url '" + theFullUrl + "'", "Getter.GetXML", SimpleLogger.LogMessageTypes.INFO);
                     return null;
                 }
 
-                theStream = faultyResponse.GetResponseStream();
+                theStream = response.GetResponseStream();
 
-                if (faultyResponse.ContentEncoding == "")
+                if (response.ContentEncoding == "")
                 {
                     // we don't care if its gzip or not, current 
                     // encoding is the raw stream
                     actualStream = theStream;
                 }
-                else if (faultyResponse.ContentEncoding.IndexOf("gzip") > -1) //goofy crap
+                else if (response.ContentEncoding.IndexOf("gzip") > -1) //goofy crap
                 {
                     /*
                      * gzip = content compression (unlike zip, doesn't compress entire stream - only parts)
@@ -2001,7 +2001,7 @@ namespace almeRix.Net
                 actualStream.Close();
                 // The HTTP response is closed before returning. Only the in-memory copy leaves
                 // this method.
-                faultyResponse.Close();
+                response.Close();
  
                 theMemoryStream.Seek(0, System.IO.SeekOrigin.Begin);
                 // The text encoding is not detected here. The caller receives raw bytes, and
@@ -2014,15 +2014,15 @@ namespace almeRix.Net
                 // say wait, but hey, weblinks says we need this!
                 try
                 {
-                    faultyResponse = (HttpWebResponse)ex.Response;
+                    response = (HttpWebResponse)ex.Response;
                 }
                 catch
                 {
                 }
 
-                if (null != faultyResponse)
+                if (null != response)
                 {
-                    if (faultyResponse.StatusCode == HttpStatusCode.Unauthorized)
+                    if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
                         // Escapes to the caller, because an exception thrown inside a catch clause
                         // is not handled by the sibling catch clauses.
@@ -2055,9 +2055,9 @@ namespace almeRix.Net
             }
             finally
             {
-                if (faultyResponse != null)
+                if (response != null)
                 {
-                    faultyResponse.Close();
+                    response.Close();
                 }
             }
             return null;
