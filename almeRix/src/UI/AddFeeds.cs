@@ -1465,17 +1465,17 @@ namespace almeRix.UI
                 this.btnClose.Enabled = false;
                 // The items are copied into an array before the list is cleared below, so the
                 // subscription call works from that copy.
-                ListViewItem[] foo = new ListViewItem[lvSubscribeTo.Items.Count];
-                lvSubscribeTo.Items.CopyTo(foo, 0);
+                ListViewItem[] itemsToSubscribe = new ListViewItem[lvSubscribeTo.Items.Count];
+                lvSubscribeTo.Items.CopyTo(itemsToSubscribe, 0);
                 // The category is passed only when the box is checked and the text is not blank;
                 // otherwise null is passed.
                 if (this.chkCreateCategory.Checked && this.txtCategory.Text != "" && this.txtCategory.Text.Trim().Length > 0)
                 {
-                    SubscriptionMgr.SubscribeMultipleFeedsSMART(foo, this.txtCategory.Text, true, true, false);
+                    SubscriptionMgr.SubscribeMultipleFeedsSMART(itemsToSubscribe, this.txtCategory.Text, true, true, false);
                 }
                 else
                 {
-                    SubscriptionMgr.SubscribeMultipleFeedsSMART(foo, null, true, true, false);
+                    SubscriptionMgr.SubscribeMultipleFeedsSMART(itemsToSubscribe, null, true, true, false);
                 }
 
                 this.lvSubscribeTo.Items.Clear();

@@ -356,7 +356,7 @@ namespace almeRix.Feeds.Subscriptions
 			catch{}
 			Subscriptions feeds = App.MySubscriptions;
 
-			bool bMakeFeedFolderseanrio = false;
+			bool bMakeFeedFoldersScenario = false;
 
 			CategoryMgr catMgr = null;
 			try 
@@ -368,11 +368,11 @@ namespace almeRix.Feeds.Subscriptions
 
 			try 
 			{
-				bMakeFeedFolderseanrio = App.Settings.ItemsInSeparateFolders;
+				bMakeFeedFoldersScenario = App.Settings.ItemsInSeparateFolders;
 			} 
 			catch 
 			{
-				bMakeFeedFolderseanrio = false;
+				bMakeFeedFoldersScenario = false;
 			}
 			try 
 			{
@@ -505,7 +505,7 @@ namespace almeRix.Feeds.Subscriptions
 									feed.Category = DefCategory;
 							}
 
-							if (bMakeFeedFolderseanrio) 
+							if (bMakeFeedFoldersScenario) 
 							{
 								// When Category is null, ToUpper throws. The outer catch then logs
 								// the error and leaves CatFolder null.
@@ -606,7 +606,7 @@ namespace almeRix.Feeds.Subscriptions
 									SimpleLogger.Log("Could create category due to:" + mkEx.Message, "SubscribtionMgr.SubscribeMultipleFeedsSmart", SimpleLogger.LogMessageTypes.WARNING);
 								}
 							}
-							if (!bMakeFeedFolderseanrio)
+							if (!bMakeFeedFoldersScenario)
 							{
 								feed.EntryID = App.OutlookProcess.WorkFolder.EntryID;
 								feed.StoreID = App.OutlookProcess.WorkFolder.StoreID;
