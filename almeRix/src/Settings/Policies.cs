@@ -135,15 +135,11 @@ namespace almeRix.Settings
         {
             try
             {
-                Microsoft.Win32.RegistryKey clsid = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PrideTia\almeRix");
                 // The per-user application key is created when it does not exist yet, so the flag
                 // is recorded on every profile.
-                if (clsid != null)
-                {
-                    Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PrideTia\almeRix");
-                    if (key != null)
-                        key.SetValue("FirstRunCompleted", value);
-                }
+                Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PrideTia\almeRix");
+                if (key != null)
+                    key.SetValue("FirstRunCompleted", value);
             }
             catch (Exception e)
             {
