@@ -49,18 +49,15 @@ namespace almeRix.Services.Twitter
 			catch (WebException wex)
 			{
 				HttpWebResponse webResponse = wex.Response as HttpWebResponse;
-				if (webResponse == null)
-				{
-					f.LastError = "An error occurred while updating the feed." + wex.Message;
-					f.FeedIcon = (int)FeedIcons.Error;
-					res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
-					return null;
-				}
 				f.LastError = "An error occurred while updating the feed." + wex.Message;
 				f.FeedIcon = (int)FeedIcons.Error;
+				res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
+				if (webResponse == null)
+				{
+					return null;
+				}
 				res.StatusCode = webResponse.StatusCode;
 				res.StatusDescription = webResponse.StatusDescription;
-				res.Advice = ivnHTTPContentRequestAdvice.CannotContinue;
 				SetHTTPStatus(f, res, webResponse.StatusCode, webResponse.StatusDescription);
 				return null;
 			}
