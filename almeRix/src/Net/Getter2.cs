@@ -345,7 +345,7 @@ namespace almeRix.Net
             // Each pass makes one request. Only the redirect cases (300, 301, 302, 303, 307 with a
             // Location) increment retry and continue. Every other outcome returns or breaks out.
             // So at most 10 redirects are followed. After the tenth, the loop ends with the last
-            // 3xx response still in response.
+            // 3xx response still held.
             while (retry < retryLimit)
             {
                 if (response != null)
