@@ -53,20 +53,20 @@ namespace almeRix.Engine
 		internal void StartProcessingSMART()
 		{
 			App.SetCurrentCultureForThread();
+            // Checking and then setting this flag is not atomic, so two callers arriving at
+            // the same moment could both get past it. A caller that finds it set returns before
+            // the try, so the finally below does not clear the flag of the running call.
+            if (alreadyBusy == true)
+            {
+                return;
+            }
+            else
+            {
+                alreadyBusy = true;
+            }
             try
             {
                 SimpleLogger.Log("Initializing Refresh...", "FeedProcessor.StartProcessing", SimpleLogger.LogMessageTypes.INFO);
-
-                // Checking and then setting this flag is not atomic, so two callers arriving at
-                // the same moment could both get past it.
-                if (alreadyBusy == true)
-                {
-                    return;
-                }
-                else
-                {
-                    alreadyBusy = true;
-                }
 
                 // We need a Queue
                 if (queue == null)

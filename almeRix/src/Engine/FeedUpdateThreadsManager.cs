@@ -55,19 +55,20 @@ namespace almeRix.Engine
         /// </summary>
         internal void StartProcessingSMART()
         {
+            // Only one call runs the scheduling loop at a time. Later calls return until the
+            // flag is cleared on exit; they return before the try, so the finally below, which
+            // drains the shared thread stack, runs only for the call that owns the loop.
+            if (_alreadyBusy)
+                return;
+
+            _alreadyBusy = true;
+
             try
             {
 				App.SetCurrentCultureForThread();
 
                 SimpleLogger.Log("Initializing Refresh...", "FeedUpdateThreadsManager.StartProcessing",
                                  SimpleLogger.LogMessageTypes.INFO);
-
-                // Only one call runs the scheduling loop at a time. Later calls return until the
-                // flag is cleared on exit.
-                if (_alreadyBusy)
-                    return;
-
-                _alreadyBusy = true;
 
                 //create worker objects
                 if (_queue == null)
