@@ -193,7 +193,9 @@ namespace almeRix.Feeds.Subscriptions
 					}
 				}
 
-				if (o.title != null && o.title != "" && o.type == null)
+				// An outline that has a text was read by the text branch above, so only one with a
+				// title alone is read here.
+				if (o.title != null && o.title != "" && o.type == null && (o.text == null || o.text == ""))
 				{
 					if (o.outline != null) 
 					{
