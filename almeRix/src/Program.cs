@@ -205,6 +205,18 @@ namespace almeRix
             }
             finally
             {
+                // A damaged settings file is restored from the backup, when there is one.
+                if (App.appSettings == null && System.IO.File.Exists(App.appSettingsBackupPath))
+                {
+                    try
+                    {
+                        App.appSettings = AppSettingsSerializer.LoadSettings(App.appSettingsBackupPath);
+                    }
+                    catch (Exception)
+                    {
+                        // a damaged backup leaves the defaults below
+                    }
+                }
                 if (App.appSettings == null)
                 {
                     // most likely a XML Serialization error, settings become null, therefore create new objects with

@@ -36,6 +36,12 @@ namespace almeRix.Tests
                 App.LoadSettings();
                 Assert.Equal(App.GetResourceString("months"), App.Settings.Cleanup.OlderThanUnit);
                 Assert.Equal(4, App.Settings.Updating.NumRefreshThreads);
+
+                // a damaged settings file is restored from the backup
+                File.Copy(folder + "appsettings.xml", folder + "~appsettings.xml");
+                File.WriteAllText(folder + "appsettings.xml", "<AppSettings>");
+                App.LoadSettings();
+                Assert.Equal(App.GetResourceString("months"), App.Settings.Cleanup.OlderThanUnit);
             }
             finally
             {
