@@ -27,8 +27,8 @@ namespace almeRix.UI
                 Cursor.Current = Cursors.WaitCursor;
                 lvFeeds.BeginUpdate();
                 // The subscription lock is held from the first change until the save, so no other
-                // thread sees or saves a half-updated set of selected feeds. Any exception jumps
-                // to the catch, which leaves the list inside BeginUpdate; the lock is released.
+                // thread sees or saves a half-updated set of selected feeds. On any exception the
+                // lock is released and the list leaves BeginUpdate before the catch logs it.
                 App.MySubscriptions.GetLock();
                 try
                 {
@@ -58,8 +58,8 @@ namespace almeRix.UI
                 finally
                 {
                     App.MySubscriptions.ReleaseLock();
+                    lvFeeds.EndUpdate();
                 }
-                lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
             catch (System.Exception ex)
@@ -98,8 +98,8 @@ namespace almeRix.UI
                 finally
                 {
                     App.MySubscriptions.ReleaseLock();
+                    lvFeeds.EndUpdate();
                 }
-                lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
             catch (System.Exception ex)
@@ -138,8 +138,8 @@ namespace almeRix.UI
                 finally
                 {
                     App.MySubscriptions.ReleaseLock();
+                    lvFeeds.EndUpdate();
                 }
-                lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
             catch (System.Exception ex)
@@ -184,8 +184,8 @@ namespace almeRix.UI
                 finally
                 {
                     App.MySubscriptions.ReleaseLock();
+                    lvFeeds.EndUpdate();
                 }
-                lvFeeds.EndUpdate();
                 Cursor.Current = Cursors.Default;
             }
             catch (System.Exception ex)
@@ -671,8 +671,8 @@ namespace almeRix.UI
                         finally
                         {
                             subscriptions.ReleaseLock();
+                            lvFeeds.EndUpdate();
                         }
-                        lvFeeds.EndUpdate();
                         if (selectedItem != null)
                         {
                             // Select last selected item again
@@ -712,9 +712,7 @@ namespace almeRix.UI
             try
             {
                 f.Schedule.ScheduleTime = "";
-                // Convert.ToInt16 throws if the interval is above 32767. The catch then abandons
-                // the reset for this feed.
-                f.Schedule.ScheduleIntervalSeconds = Convert.ToInt16(App.Settings.Updating.ScheduleInterval);
+                f.Schedule.ScheduleIntervalSeconds = Convert.ToInt32(App.Settings.Updating.ScheduleInterval);
                 f.Schedule.ScheduleSkipHours = "";
                 f.Schedule.ScheduleLimitCounter = "";
                 f.Schedule.ScheduleIntervalSeconds = 0;
