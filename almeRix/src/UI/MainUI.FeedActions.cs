@@ -332,12 +332,16 @@ namespace almeRix.UI
 
         /// <summary>
         /// The logo is downloaded on a separate thread so the 20 second request timeout does not
-        /// block the window. Every control change from that thread goes through BeginInvoke.
+        /// block the window. Every control read or change from that thread goes through Invoke or
+        /// BeginInvoke.
         /// </summary>
         private void updateRSSImageOnThread()
         {
             System.Threading.Thread workerThread = new System.Threading.Thread(new ThreadStart(updateRSSImage));
             workerThread.Priority = ThreadPriority.Normal;
+            // It waits on the window's thread through Invoke, so it must not keep the process
+            // alive once that thread has stopped.
+            workerThread.IsBackground = true;
             workerThread.Start();
         }
 
@@ -345,7 +349,9 @@ namespace almeRix.UI
         {
             try
             {
-                this.updateStatusBar();
+                // This runs on the worker thread, so the controls are read and changed through
+                // Invoke on the window's thread.
+                this.Invoke(new MethodInvoker(this.updateStatusBar));
                 // Is internet available
                 if (!Network.IsConnectedToInternet())
                 {
@@ -355,13 +361,14 @@ namespace almeRix.UI
                 else
                 {
                     // We got internet reset image sizes.
-                    FeedOverviewImage.Height = 1;
-                    FeedOverviewImage.Width = 1;
+                    this.Invoke(new MethodInvoker(delegate { FeedOverviewImage.Height = 1; FeedOverviewImage.Width = 1; }));
                 }
 
                 // A logo is only shown for exactly one selected feed. With no selection or
                 // several, the placeholder icon is restored.
-                if ((selectedFeed == null) || (lvFeeds.SelectedItems.Count > 1))
+                int selectedCount = 0;
+                this.Invoke(new MethodInvoker(delegate { selectedCount = lvFeeds.SelectedItems.Count; }));
+                if ((selectedFeed == null) || (selectedCount > 1))
                 {
                     // Chehck if there is no selected feed or
                     // If there is more than one feed selected...
@@ -393,7 +400,14 @@ namespace almeRix.UI
                         reqFile.Timeout = 20000;
                         reqFile.Proxy = Getter.SetProxyServer();
 
-                        img = Image.FromStream(reqFile.GetResponse().GetResponseStream());
+                        // The logo is copied out of the response, so the response can be closed
+                        // and its connection given back.
+                        using (WebResponse resFile = reqFile.GetResponse())
+                        {
+                            MemoryStream logo = new MemoryStream();
+                            resFile.GetResponseStream().CopyTo(logo);
+                            img = Image.FromStream(logo);
+                        }
                     }
                     catch (WebException)
                     {
