@@ -140,7 +140,7 @@ namespace almeRix.Tests
             Feed feed = Subscribe("Local");
             Stack items = Parse(feed, "<feed xmlns=\"http://www.w3.org/2005/Atom\"><title>Atom News</title>"
                 + "<entry><title>Entry</title><id>urn:e1</id><link href=\"http://127.0.0.1/e1\"/><summary>Short</summary>"
-                + "<content type=\"html\">&lt;b&gt;Long&lt;/b&gt;</content><updated>2024-05-01T10:00:00Z</updated></entry></feed>");
+                + "<content type=\"html\">&lt;b&gt;Long&lt;/b&gt;</content><published>2024-04-30T08:00:00Z</published><updated>2024-05-01T10:00:00Z</updated></entry></feed>");
 
             Assert.Equal("Atom 1.0", feed.RSSVersion);
             Assert.Equal("Atom News", feed.Channel.Title);
@@ -149,6 +149,7 @@ namespace almeRix.Tests
             Assert.Equal("http://127.0.0.1/e1", news.Link);
             Assert.Equal("urn:e1", news.Guid);
             Assert.Equal("<b>Long</b>", news.Description);
+            Assert.Equal(new DateTime(2024, 4, 30, 8, 0, 0), news.PublicationDate.ToUniversalTime());
         }
 
         [Fact]

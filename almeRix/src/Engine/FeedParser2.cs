@@ -1577,9 +1577,9 @@ namespace almeRix.Engine
 							news.Guid = getNodeText(item,"__defns:id", nsmgr);
 
 							// Various ways of being published / modified
-							news.PublicationDate = getNodeDateTime(item,"__defns:issued", nsmgr);
+							news.PublicationDate = getNodeDateTime(item,"__defns:published", nsmgr);
 							if(news.PublicationDate == DateTime.MinValue)
-								news.PublicationDate = getNodeDateTime(item,"__defns:modified", nsmgr);
+								news.PublicationDate = getNodeDateTime(item,"__defns:updated", nsmgr);
 							if(news.PublicationDate == DateTime.MinValue)
 								news.PublicationDate = getNodeDateTime(item,"dc:date", nsmgr);
 							if(news.PublicationDate == DateTime.MinValue)

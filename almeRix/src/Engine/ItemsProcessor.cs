@@ -460,7 +460,7 @@ namespace almeRix.Engine{
 						return;
 					}
 				}finally{
-					while((Marshal.ReleaseComObject(pi) > 0)){}
+					while(pi != null && (Marshal.ReleaseComObject(pi) > 0)){}
 				}
 			}
 		}

@@ -560,6 +560,7 @@ namespace almeRix.Engine
             // The RSS 1.0 namespace is given a prefix because XPath 1.0 cannot match a default
             // namespace without one.
             nsMgr.AddNamespace("defNS", "http://purl.org/rss/1.0/");
+            nsMgr.AddNamespace("rdf", "http://www.w3.org/1999/02/22-rdf-syntax-ns#");
 
             // The same first-item shortcut as for RSS: a history match stops parsing early.
             if (!string.IsNullOrEmpty(f.Channel.Updated))
@@ -569,7 +570,7 @@ namespace almeRix.Engine
                 firstItem.Guid = (string)XPathCache.Evaluate(
                     "string(/rdf:RDF/defNS:channel[1]/defNS:item[1]/defNS:guid/text())", xpNav, nsMgr);
                 firstItem.Link = (string)XPathCache.Evaluate(
-                    "string(/rdf:RDF/defNS:channel[1]/defNS:item[1]/defNS:text())", xpNav, nsMgr);
+                    "string(/rdf:RDF/defNS:channel[1]/defNS:item[1]/defNS:link/text())", xpNav, nsMgr);
                 firstItem.Title = (string)XPathCache.Evaluate(
                     "string(/rdf:RDF/defNS:channel[1]/defNS:item[1]/defNS:title/text())", xpNav, nsMgr);
 
@@ -579,7 +580,6 @@ namespace almeRix.Engine
             }
 
             // Get a list of all item nodes
-            nsMgr.AddNamespace("rdf", "http://www.w3.org/1999/02/22-rdf-syntax-ns#");
             nsMgr.AddNamespace("content", "http://purl.org/rss/1.0/modules/content/");
             nsMgr.AddNamespace("dc", "http://purl.org/dc/elements/1.1/");
             nsMgr.AddNamespace("dcterms", "http://purl.org/dc/terms/");

@@ -74,11 +74,11 @@ namespace almeRix.Outlook
 		}
 
 		/// <summary>
-		/// Looks the id up in the shared Outlook Inspectors collection, not in this list.
+		/// Looks the id up in this list, which holds the Inspector objects.
 		/// </summary>
 		internal Microsoft.Office.Interop.Outlook.Inspector GetInspectorByID(int id)
 		{
-			return inspectors[id];
+			return (Microsoft.Office.Interop.Outlook.Inspector)List[id];
 		}
 	}
 }

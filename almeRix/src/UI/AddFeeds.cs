@@ -1184,8 +1184,6 @@ namespace almeRix.UI
                         {
                         }
                     }
-
-                    lvSearchResults.EndUpdate();
                 }
                 catch (Exception ex)
                 {
@@ -1206,6 +1204,7 @@ namespace almeRix.UI
             }
             finally
             {
+                lvSearchResults.EndUpdate();
                 this.txtSearchFeeds.Enabled = true;
                 // The found count is set in finally, so it reflects whatever rows were added
                 // before any failure.

@@ -81,6 +81,7 @@ namespace almeRix.UI
 
             linkAddTwitterAccount.Visible = !accountExists;
             comboMain.Visible = accountExists;
+            comboTwitterAccount.Visible = accountExists;
             txtSearch.Visible = accountExists;
             btnGo.Visible = accountExists;
         }
