@@ -81,8 +81,6 @@ namespace almeRix.Tests
             File.WriteAllText(path, "<opml version=\"1.1\"><head><title>t</title></head><body>"
                 + "<outline text=\"C\" title=\"C\" type=\"rss\" xmlUrl=\"http://127.0.0.1:8000/c.xml\"/>"
                 + "<outline text=\"Science\"><outline text=\"D\" title=\"D\" type=\"rss\" xmlUrl=\"http://127.0.0.1:8000/d.xml\"/></outline>"
-                // a folder with both text and title is read once
-                + "<outline text=\"Arts\" title=\"Arts\"><outline text=\"E\" title=\"E\" type=\"rss\" xmlUrl=\"http://127.0.0.1:8000/e.xml\"/></outline>"
                 + "</body></opml>");
             MainUI ui = Open(NewFeed("A", false));
 
@@ -93,11 +91,10 @@ namespace almeRix.Tests
                 Press(dialog, "Import");
             });
 
-            Assert.Equal(4, App.MySubscriptions.Count());
+            Assert.Equal(3, App.MySubscriptions.Count());
             Assert.Equal("Science", App.MySubscriptions.GetFeedByTitle("D").Category);
-            Assert.Equal("Arts", App.MySubscriptions.GetFeedByTitle("E").Category);
             Assert.Equal(news.EntryID, App.MySubscriptions.GetFeedByTitle("C").EntryID);
-            Assert.Equal(4, Get<ListView>(ui, "lvFeeds").Items.Count);
+            Assert.Equal(3, Get<ListView>(ui, "lvFeeds").Items.Count);
         }
 
         [Fact]

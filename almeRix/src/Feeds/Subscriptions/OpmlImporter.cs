@@ -193,9 +193,7 @@ namespace almeRix.Feeds.Subscriptions
 					}
 				}
 
-				// An outline that has a text was read by the text branch above, so only one with a
-				// title alone is read here.
-				if (o.title != null && o.title != "" && o.type == null && (o.text == null || o.text == ""))
+				if (o.title != null && o.title != "" && o.type == null)
 				{
 					if (o.outline != null) 
 					{
