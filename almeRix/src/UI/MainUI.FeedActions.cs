@@ -726,7 +726,9 @@ namespace almeRix.UI
             try
             {
                 f.Schedule.ScheduleTime = "";
-                f.Schedule.ScheduleIntervalSeconds = Convert.ToInt32(App.Settings.Updating.ScheduleInterval);
+                // Convert.ToInt16 throws if the interval is above 32767. The catch then abandons
+                // the reset for this feed.
+                f.Schedule.ScheduleIntervalSeconds = Convert.ToInt16(App.Settings.Updating.ScheduleInterval);
                 f.Schedule.ScheduleSkipHours = "";
                 f.Schedule.ScheduleLimitCounter = "";
                 f.Schedule.ScheduleIntervalSeconds = 0;
