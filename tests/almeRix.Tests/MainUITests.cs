@@ -221,6 +221,44 @@ namespace almeRix.Tests
             Assert.True(Task.Run(delegate { App.MySubscriptions.GetLock(); App.MySubscriptions.ReleaseLock(); }).Wait(2000));
         }
 
+        [Fact]
+        public void EachSelectedFeedShowsItsLogo()
+        {
+            using (FeedServer server = new FeedServer())
+            using (MemoryStream png = new MemoryStream())
+            {
+                using (System.Drawing.Bitmap logo = new System.Drawing.Bitmap(40, 20))
+                {
+                    logo.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                }
+                server.Serve("/logo.png", c => c.Response.Close(png.ToArray(), false));
+                Feed[] feeds = new[] { "A", "B", "C" }.Select(t => NewFeed(t, false)).ToArray();
+                foreach (Feed f in feeds)
+                {
+                    f.Channel.Image.Url = server.Root + "logo.png";
+                }
+                MainUI ui = Open(feeds);
+                PictureBox picture = Get<PictureBox>(ui, "FeedOverviewImage");
+
+                // one logo after another from the same server: none waits for a connection an earlier one kept
+                foreach (Feed f in feeds)
+                {
+                    if (f != feeds[0])
+                    {
+                        picture.Image = null;
+                        ui.SelectFeed(null, f.Channel.Title, null);
+                    }
+                    DateTime end = DateTime.Now.AddSeconds(10);
+                    while (picture.Image == null)
+                    {
+                        Assert.True(DateTime.Now < end, "no logo for " + f.Channel.Title);
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                }
+            }
+        }
+
         private Feed NewFeed(string title, bool ownFolder)
         {
             Feed f = new Feed();
