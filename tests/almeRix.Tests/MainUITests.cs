@@ -248,13 +248,8 @@ namespace almeRix.Tests
                         picture.Image = null;
                         ui.SelectFeed(null, f.Channel.Title, null);
                     }
-                    DateTime end = DateTime.Now.AddSeconds(10);
-                    while (picture.Image == null)
-                    {
-                        Assert.True(DateTime.Now < end, "no logo for " + f.Channel.Title);
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                    }
+                    // the logo reaches the window through its message queue
+                    FeedServer.WaitFor(() => { Application.DoEvents(); return picture.Image != null; }, 10);
                 }
             }
         }
